@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+
+namespace Domain.Concreto.Models.Order.Consult
+{
+    public class OrderModel
+    {
+        public OrderHeaderModel Header { get; set; }
+
+        public List<OrderDetailModel> Details { get; set; }
+
+        /// <summary>
+        /// Returns true when the order may still be changed. On failure, message holds the text for
+        /// the user.
+        /// </summary>
+        public bool Validate(int hoursProcessLimit, out string message)
+        {
+            return ValidateDateTime(hoursProcessLimit, out message);
+        }
+
+        private bool ValidateDateTime(int hoursProcessLimit, out string message)
+        {
+            // message starts as the failure text so every false return carries it; it is cleared
+            // only on the success path.
+            message = "No es posible realizar el proceso debido a que faltan menos de 3 horas para el despacho del pedido. Deberá comunicarse a la línea 01-8000-000-000 o al 300 000 00 00 desde tu celular para más información.";
+
+            DateTime now = DateTime.Now;
+
+            // Returns false if InitHour does not parse, so a malformed hour blocks the action.
+            if (!TimeSpan.TryParse(Header.InitHour, out TimeSpan deliveryHour))
+            {
+                return false;
+            }
+
+            // Any order on a later calendar day passes without the hour check.
+            if (IsHeaderDateGreaterThanNow(deliveryHour, now))
+            {
+                return true;
+            }
+
+            // Only the Hours component of the difference is compared, and the comparison is
+            // strict. With a limit of 3, a gap of 3h50m gives 3 and fails, and only 4h or more
+            // passes. A past hour gives a negative value and fails.
+            if (!IsTheHoursDiferenceBetweenHeaderAndNowGreaterThanProcessLimit(hoursProcessLimit, deliveryHour, now))
+            {
+                return false;
+            }
+
+            message = string.Empty;
+
+            return true;
+        }
+
+        private bool IsHeaderDateGreaterThanNow(TimeSpan deliveryHour, DateTime now)
+        {
+            return Header.Date.Date > now.Date;
+        }
+
+        private bool IsTheHoursDiferenceBetweenHeaderAndNowGreaterThanProcessLimit(int hoursProcessLimit, TimeSpan deliveryHour, DateTime now)
+        {
+            // Header.Date is assumed to be today here. An earlier date also reaches this line and
+            // is judged by the hour alone.
+            return (deliveryHour - now.TimeOfDay).Hours > hoursProcessLimit;
+        }
+    }
+}

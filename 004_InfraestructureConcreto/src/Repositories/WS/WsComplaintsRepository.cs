@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Base.Infraestructure.Repositories.Data;
+using Common.Base.Dependencies.Handlers;
+using Common.Base.Dependencies.Mapper;
+using Common.Base.Dependencies.Networking;
+using Common.Base.Dependencies.Preferences;
+using Infraestructure.Base.Networking;
+using Infraestructure.Base.Repositories.Base.WS;
+using Infraestructure.Concreto.DTO.Complaints.Request;
+using Infraestructure.Concreto.DTO.Complaints.Response;
+
+namespace Infraestructure.Concreto.Repositories.WS
+{
+    /// <summary>
+    /// Complaint (claim) calls use the cement token, not the concrete one used by the order and
+    /// product repositories.
+    /// </summary>
+    public class WSComplaintsRepository : WsBaseRepository, IWSComplaintsRepository
+    {
+        IUserPreferencesDependency _userPreferences;
+        ITokenRepository _infoTokenRepository;
+
+        public WSComplaintsRepository(INetworkDependency networkDependency, IMapperDependency mapperDependency,
+                                IUserPreferencesDependency userPreferences, ITokenRepository infoTokenRepository, ITlsClientHandler tlsClientHandler)
+                                : base(networkDependency, mapperDependency, tlsClientHandler)
+        {
+            _userPreferences = userPreferences;
+            _infoTokenRepository = infoTokenRepository;
+        }
+
+        public async Task<List<ComplaintHistoryResponseDTO>> GetComplaintHistory(ComplaintsHistoryRequestDTO request)
+        {
+            string TOKEN = _infoTokenRepository.GetTokenCemento();
+            using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
+            {
+                // POSTAsyncExec is used here instead of POSTAsync; the list comes back directly,
+                // not wrapped in a ResponseDTO.
+                var result = await apiClient.POSTAsyncExec<List<ComplaintHistoryResponseDTO>>("col/concrete/general//api/Claim/GetFiltered", (object)request, TOKEN, true);
+                return result;
+            }
+        }
+
+        public async Task<List<string>> GetProducts()
+        {
+            string TOKEN = _infoTokenRepository.GetTokenCemento();
+            using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
+            {
+                return await apiClient.GETAsync<List<string>>("col/concrete/general//api/Claim/GetAllProducts", TOKEN, true);
+            }
+        }
+
+        public async Task<List<string>> GetComplaintCategory(string product)
+        {
+            string TOKEN = _infoTokenRepository.GetTokenCemento();
+            // The product value is put into the query string without URL encoding, so spaces,
+            // ampersands or other reserved characters change the request.
+            var url = $"col/concrete/general//api/Claim/GetAllComplaintCategory?product={product}";
+            using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
+            {
+                return await apiClient.GETAsync<List<string>>(url, TOKEN, true);
+            }
+        }
+
+        public async Task<List<ComplaintSubjectResponseDTO>> GetComplaintSubjects(string product, string category)
+        {
+            string TOKEN = _infoTokenRepository.GetTokenCemento();
+            // Both product and category go into the query unencoded; an ampersand in either would
+            // split it into extra parameters.
+            var url = $"col/concrete/general//api/Claim/GetAllComplaintSubject?product={product}&category={category}";
+            using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
+            {
+                return await apiClient.GETAsync<List<ComplaintSubjectResponseDTO>>(url, TOKEN, true);
+            }
+        }
+
+        public async Task<ConfirmComplaintResponseDTO> ConfirmNewComplaint(ConfirmComplaintRequestDTO request)
+        {
+            string TOKEN = _infoTokenRepository.GetTokenCemento();
+            using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
+            {
+                // Returns as soon as the call completes; the using block disposes the client after
+                // the awaited result is obtained.
+                var result = await apiClient.POSTAsyncExec<ConfirmComplaintResponseDTO>("col/concrete/general//api/Claim/Create", request, TOKEN, true);
+                return result;
+            }
+        }
+    }
+}

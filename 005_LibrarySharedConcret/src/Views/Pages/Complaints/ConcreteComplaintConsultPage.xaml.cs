@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace LibraryShared.Concret.Views.Pages.Complaints{
+    /// <summary>
+    /// Concrete-module page. All behaviour comes from ComplaintConsultPage.
+    /// </summary>
+    public class ConcreteComplaintConsultPage :LibraryShared.Views.Pages.Complaints.ComplaintConsultPage{
+
+        public ConcreteComplaintConsultPage() :base(){
+
+        }
+    }
+}

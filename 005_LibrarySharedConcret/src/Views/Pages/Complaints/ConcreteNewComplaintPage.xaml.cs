@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace LibraryShared.Concret.Views.Pages.Complaints{
+    /// <summary>
+    /// Concrete-module page. Navigation reaches it by the string "ConcreteNewComplaintPage".
+    /// </summary>
+    public class ConcreteNewComplaintPage : LibraryShared.Views.Pages.Complaints.NewComplaintPage{
+        public ConcreteNewComplaintPage() :base() { }
+    }
+}

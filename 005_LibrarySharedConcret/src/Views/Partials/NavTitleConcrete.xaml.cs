@@ -1,0 +1,17 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace LibraryShared.Concret.Views.Partials
+{
+    [XamlFilePath ("Views\\Partials\\NavTitleConcrete.xaml")]
+    public partial class NavTitleConcrete : ContentView
+    {
+	    /// <summary>
+	    /// Code-behind for the navigation title bar. The layout lives in the XAML file.
+	    /// </summary>
+	    public NavTitleConcrete ()
+	    {
+		    this.InitializeComponent ();
+	    }
+	}
+}

@@ -1,0 +1,16 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace LibraryOrder.Concret.Views.Pages.PlaceOrder
+{
+
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ConfirmOrderPage : ContentPage
+    {
+        public ConfirmOrderPage()
+        {
+            // Builds the XAML-defined controls; named elements stay null until this runs.
+            InitializeComponent();
+        }
+    }
+}
