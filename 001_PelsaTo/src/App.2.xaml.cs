@@ -1,27 +1,24 @@
-using LibraryShared.Classes;
 using Prism.Unity;
-using SQLHttpORM.HttpsConnection;
 using System;
 using System.Threading.Tasks;
 using FFImageLoading.Svg.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
-using Domain.Base.Entities;
-using Common.Base.Methods.Class;
 using Prism;
 using Prism.Navigation;
-using PelsaTo.Common;
 
 namespace PelsaTo
 {
     public partial class App : PrismApplication
     {
-        public App() : base() 
-        {
-            // Registers SVG support at construction time, before any page can load an SVG image.
-            SvgImage.RegisterAssembly();
-        }
+        /// <summary>
+        /// Valores de almacenamiento por ambiente y canal de AppCenter.
+        /// </summary>
+        private string StorageProd;
+        private string StorageDev;
+        private EnumAppCenter os;
+        private string GP;
 
         /// <summary>
         /// Enum para AppCenter.

@@ -16,6 +16,7 @@ using Xamarin.Forms.Xaml;
 using Prism.Common;
 using Prism.Navigation;
 using Xamarin.Forms;
+using FFImageLoading.Svg.Forms;
 
 namespace PelsaTo
 {
@@ -54,7 +55,11 @@ namespace PelsaTo
         public App() : this(null) { }
 
 
-        public App(IPlatformInitializer initializer) : base(initializer) { }
+        public App(IPlatformInitializer initializer) : base(initializer)
+        {
+            // Registers SVG support at construction time, before any page can load an SVG image.
+            SvgImage.RegisterAssembly();
+        }
 
         /// <summary>
         /// async void: navigation faults surface as unhandled exceptions, not to Prism.

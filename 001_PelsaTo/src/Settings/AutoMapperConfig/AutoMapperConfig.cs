@@ -5,7 +5,6 @@ using Base.Infraestructure.DTO.Request.Utils;
 using Base.Infraestructure.DTO.User;
 using Base.Infraestructure.Entities;
 using Domain.Base.Models;
-using Domain.Base.Models.Application;
 using Domain.Base.Models.Order;
 using Domain.Base.Models.PortalLogin;
 using Domain.Base.Models.Request;
@@ -24,7 +23,6 @@ using UserInfoResponseDTO = Base.Infraestructure.DTO.Response.UserInfoResponseDT
 using CompanyRolesApplicationDTO = Infraestructure.Base.DTO.Application.CompanyRolesApplicationDTO;
 using CompanyRolesDTO = Infraestructure.Base.DTO.Application.CompanyRolesDTO;
 using PelsaTo.ViewModels.Pages.TordeRa.Permissions;
-using Base.Infraestructure.DTO.DataParty;
 using Infraestructure.Base.DTO.DataParty;
 
 namespace PelsaTo.Settings.AutoMapperConfig
@@ -41,6 +39,9 @@ namespace PelsaTo.Settings.AutoMapperConfig
             // before any Map call.
             Mapper.Initialize(cfg =>
             {
+                // LINQ extension methods are not mapped as source members: AutoMapper 8 cannot close
+                // the generic ones of newer runtimes and stops while building the maps.
+                ((System.Collections.IList)typeof(Profile).GetField("_sourceExtensionMethods", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(cfg)).Clear();
                 cfg.AddProfile(new DtoEntityProfile());
                 cfg.AddProfile<LibraryBase.Cement.Settings.AutomapperConfig.DtoEntityProfile>();
                 cfg.AddProfile<LibraryBase.Concret.Settings.AutomapperConfig.DtoEntityProfile>();

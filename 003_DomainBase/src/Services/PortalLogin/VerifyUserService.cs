@@ -1,7 +1,5 @@
-using Common.Base.Mobile;
 using Domain.Base.Models;
 using Domain.Base.Models.PortalLogin;
-using Xamarin.Essentials;
 
 namespace Domain.Base.Services.PortalLogin
 {

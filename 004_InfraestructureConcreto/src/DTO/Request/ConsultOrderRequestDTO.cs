@@ -1,4 +1,3 @@
-using Base.Common.Extension;
 using Newtonsoft.Json;
 
 namespace Infraestructure.Concreto.DTO.Request

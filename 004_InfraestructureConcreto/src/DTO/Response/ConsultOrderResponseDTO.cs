@@ -1,4 +1,3 @@
-using Base.Common.Extension;
 using Base.Infraestructure.DTO.ConsultOrder;
 using Newtonsoft.Json;
 using System;

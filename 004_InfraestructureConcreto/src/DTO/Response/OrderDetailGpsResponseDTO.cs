@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Base.Common.Extension;
 using Newtonsoft.Json;
 
 namespace Infraestructure.Concreto.DTO.Response

@@ -1,5 +1,4 @@
 using System;
-using Base.Common.Extension;
 using Newtonsoft.Json;
 
 namespace Infraestructure.Concreto.DTO.Response

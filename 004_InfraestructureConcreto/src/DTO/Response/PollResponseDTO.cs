@@ -1,5 +1,4 @@
 using System;
-using Base.Common.Extension;
 
 namespace Infraestructure.Concreto.DTO.Response
 {

@@ -84,6 +84,13 @@ namespace Common.Shared.Classes.Helpers
         ExitApplication,
         ReturnApplication,
         Exception,
-        Visualization
+        Visualization,
+        Page,
+        Login,
+        Behavior,
+        ORDER,
+        Trace,
+        Action,
+        Event
     }
 }

@@ -1,4 +1,3 @@
-using Common.Base.Extensions;
 using Domain.Concreto.Clasess.Helpers;
 using System.Collections.Generic;
 

@@ -1,0 +1,14 @@
+using Prism.Ioc;
+
+namespace LibraryBase.Concret.Settings
+{
+    /// <summary>
+    /// Registra las páginas del módulo para la navegación por nombre.
+    /// </summary>
+    public static class PagesConcretContainer
+    {
+        public static void Register(IContainerRegistry containerRegistry)
+        {
+        }
+    }
+}

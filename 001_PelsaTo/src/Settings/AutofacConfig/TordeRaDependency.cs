@@ -1,0 +1,42 @@
+using Base.Infraestructure.Repositories.Data;
+using Base.Infraestructure.Repositories.WS;
+using Common.Base.Dependencies.Mapper;
+using Domain.Base.Services;
+using Domain.Base.Services.Contingency;
+using Domain.Base.Services.PortalLogin;
+using Infraestructure.Base.Repositories.Data;
+using Infraestructure.Base.Repositories.WS;
+using PelsaTo.Settings.AutoMapperConfig;
+using Prism.Ioc;
+
+namespace PelsaTo.Settings.AutofacConfig
+{
+    /// <summary>
+    /// Registra los servicios y repositorios del portal (sesión, aplicaciones, utilidades).
+    /// </summary>
+    public static class TordeRaDependency
+    {
+        public static void Register(IContainerRegistry containerRegistry)
+        {
+            containerRegistry.RegisterSingleton<IMapperDependency, MapperDependency>();
+
+            //Repositories Data
+            containerRegistry.RegisterSingleton<ITokenRepository, TokenRepository>();
+            containerRegistry.RegisterSingleton<IUserRepository, UserRepository>();
+            containerRegistry.RegisterSingleton<IUserProfileRepository, UserProfileRepository>();
+            containerRegistry.RegisterSingleton<IRoleRepository, RoleRepository>();
+            containerRegistry.RegisterSingleton<IUpdateDatesRepository, UpdateDatesRepository>();
+
+            //Repositories WS
+            containerRegistry.RegisterSingleton<IWSUserRepository, WSUserRepository>();
+            containerRegistry.RegisterSingleton<IWSUtilRepository, WSUtilRepository>();
+            containerRegistry.RegisterSingleton<IWsContingencyRepository, WsContingencyRepository>();
+
+            //Services
+            containerRegistry.RegisterSingleton<IUpdateDatesService, UpdateDatesService>();
+            containerRegistry.RegisterSingleton<IUserPortalLoginService, UserPortalLoginService>();
+            containerRegistry.RegisterSingleton<IContingencyService, ContingencyService>();
+            containerRegistry.RegisterSingleton<IUtilService, UtilService>();
+        }
+    }
+}

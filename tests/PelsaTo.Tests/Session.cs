@@ -1,0 +1,83 @@
+using System;
+using System.IO;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using BackendStandIn;
+using DeviceStandIn;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace PelsaTo.Tests
+{
+    /// <summary>
+    /// One run of the program: the backend stand-in on a free loopback port, seeded from
+    /// stubs/Backend/seed.json (optionally changed by the test), and the app on the device
+    /// stand-in with a fresh data folder.
+    /// </summary>
+    public sealed class Session : IDisposable
+    {
+        public BackendServer Backend { get; }
+
+        public string DataDirectory { get; }
+
+        public Phone Phone { get; private set; }
+
+        private Session(BackendServer backend, string dataDirectory)
+        {
+            Backend = backend;
+            DataDirectory = dataDirectory;
+        }
+
+        public static Session Start(Action<JsonNode> changeSeed = null)
+        {
+            var seed = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")));
+            changeSeed?.Invoke(seed);
+            var seedPath = Path.Combine(Path.GetTempPath(), "pelsato-seed-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(seedPath, seed.ToJsonString());
+            var backend = BackendServer.StartAsync(seedPath).GetAwaiter().GetResult();
+            Environment.SetEnvironmentVariable("PELSATO_API_URL", backend.Url + "/");
+            var session = new Session(backend, Directory.CreateTempSubdirectory("pelsato-").FullName);
+            session.Restart();
+            return session;
+        }
+
+        /// <summary>
+        /// Closes the app and starts it again on the same data folder.
+        /// </summary>
+        public void Restart()
+        {
+            Phone?.Dispose();
+            // A phone starts a new process; here the app runs again in the same one, so the
+            // static AutoMapper configuration is cleared for App to create it again.
+            AutoMapper.Mapper.Reset();
+            Phone = Phone.Start(DataDirectory);
+        }
+
+        public string Do(string command) => Phone.Do(command);
+
+        /// <summary>
+        /// Taps the numbered element whose line on screen holds the text.
+        /// </summary>
+        public string Tap(string text)
+        {
+            Expect(text);
+            var match = Regex.Match(Phone.Screen(), @"\[(\d+)\][^\n]*" + Regex.Escape(text));
+            Assert.True(match.Success, $"no element \"{text}\" on screen:\n{Phone.Screen()}");
+            return Do("tap " + match.Groups[1].Value);
+        }
+
+        public void Expect(string text)
+        {
+            Assert.True(Phone.WaitFor(text), $"expected \"{text}\" on screen:\n{Phone.Screen()}");
+        }
+
+        public void Dispose()
+        {
+            Phone?.Dispose();
+            Backend.DisposeAsync().AsTask().GetAwaiter().GetResult();
+            Environment.SetEnvironmentVariable("PELSATO_API_URL", null);
+        }
+    }
+}
