@@ -14,6 +14,7 @@ using Microsoft.AspNetCore.Hosting.Server;
 using Microsoft.AspNetCore.Hosting.Server.Features;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 
 namespace BackendStandIn
@@ -51,6 +52,14 @@ namespace BackendStandIn
             await app.StartAsync();
             var address = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
             return new BackendServer(app, state, address);
+        }
+
+        /// <summary>
+        /// Completes when the server is asked to stop (SIGTERM, Ctrl+C).
+        /// </summary>
+        public Task WaitForShutdownAsync()
+        {
+            return _app.WaitForShutdownAsync();
         }
 
         public async ValueTask DisposeAsync()

@@ -8,7 +8,7 @@ namespace BackendStandIn
     public static class Program
     {
         /// <summary>
-        /// Backend [--urls http://127.0.0.1:PORT] [--seed PATH]: prints the address, runs until killed.
+        /// Backend [--urls http://127.0.0.1:PORT] [--seed PATH]: prints the address, runs until stopped (SIGTERM or Ctrl+C).
         /// </summary>
         public static async Task Main(string[] args)
         {
@@ -21,7 +21,7 @@ namespace BackendStandIn
             }
             await using var server = await BackendServer.StartAsync(seed, url);
             Console.WriteLine($"backend listening on {server.Url}");
-            await Task.Delay(System.Threading.Timeout.Infinite);
+            await server.WaitForShutdownAsync();
         }
     }
 }

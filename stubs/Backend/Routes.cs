@@ -20,6 +20,13 @@ namespace BackendStandIn
         {
             _state = state;
             Map("GET", "/col/portal/general//api/Version/GetCurrentVersion", CurrentVersion);
+            Map("GET", "/col/portal/users//api/User/GetUserInfo", UserInfo);
+            Map("GET", "/col/portal/users//api/User/VerifyTokenUserMobile", VerifyTokenUserMobile);
+            Map("GET", "/col/portal/users//api/Application/GetApplications", Applications);
+            Map("POST", "/col/portal/users//api/Role/GetNitsRolesAllApps", NitsRolesAllApps);
+            Map("POST", "/col/portal/users//api/Role/RequestNitAccesWithUserNameAllApps", RequestNitAccess);
+            Map("POST", "/col/portal/users//api/Application/VerifyNit", VerifyNit);
+            Map("GET", "/col/concrete/placeorders//api/Contingency/GetContingencyStatusDetail", ContingencyStatusDetail);
         }
 
         private void Map(string method, string path, Func<Call, object> handler)

@@ -58,14 +58,30 @@ namespace PelsaTo.Tests
         public string Do(string command) => Phone.Do(command);
 
         /// <summary>
-        /// Taps the numbered element whose line on screen holds the text.
+        /// Taps the numbered element whose line, or the indented lines under it, hold the text.
         /// </summary>
         public string Tap(string text)
         {
             Expect(text);
-            var match = Regex.Match(Phone.Screen(), @"\[(\d+)\][^\n]*" + Regex.Escape(text));
-            Assert.True(match.Success, $"no element \"{text}\" on screen:\n{Phone.Screen()}");
-            return Do("tap " + match.Groups[1].Value);
+            string number = null;
+            foreach (var line in Phone.Screen().Split('\n'))
+            {
+                var match = Regex.Match(line, @"^\s*\[(\d+)\]");
+                if (match.Success)
+                {
+                    number = match.Groups[1].Value;
+                }
+                else if (!line.StartsWith(" "))
+                {
+                    number = null;
+                }
+                if (number != null && line.Contains(text))
+                {
+                    return Do("tap " + number);
+                }
+            }
+            Assert.Fail($"no element \"{text}\" on screen:\n{Phone.Screen()}");
+            return null;
         }
 
         public void Expect(string text)

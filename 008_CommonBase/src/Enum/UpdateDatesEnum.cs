@@ -13,6 +13,9 @@ namespace Common.Base.Enum
         News = 5,
         USER_EXISTS = 6,
         Cemento = 7,
-        Concreto = 8
+        /// <summary>
+        /// Los datos del módulo de concreto se cargan con su lista de proyectos.
+        /// </summary>
+        Concreto = AccountList
     }
 }

@@ -1,5 +1,14 @@
+using LibraryBase.Cement.Views.Pages.Navigation;
+using LibraryShared.ViewModels.Pages;
+using LibraryShared.ViewModels.Popups;
+using LibraryShared.Views.Pages;
+using LibraryShared.Views.Popups;
+using PelsaTo.ViewModels.Pages;
 using PelsaTo.ViewModels.Pages.AccessControl;
+using PelsaTo.ViewModels.Pages.TordeRa;
+using PelsaTo.Views.Pages;
 using PelsaTo.Views.Pages.AccesControl;
+using PelsaTo.Views.Pages.TordeRa;
 using Prism.Ioc;
 using Xamarin.Forms;
 
@@ -15,6 +24,11 @@ namespace PelsaTo.Settings.AutofacConfig
             containerRegistry.RegisterForNavigation<NavigationPage>();
             containerRegistry.RegisterForNavigation<LoginPage, LoginPageViewModel>();
             containerRegistry.RegisterForNavigation<HelpViewPage, HelpViewPageViewModel>();
+            containerRegistry.RegisterForNavigation<TordeRaMainPage>();
+            containerRegistry.RegisterForNavigation<TordeRaHomePage, TordeRaHomePageViewModel>();
+            containerRegistry.RegisterForNavigation<SelectAccountPopupPage, SelectAccountPopupPageViewModel>();
+            containerRegistry.RegisterForNavigation<RequestPermissionPage, RequestPermissionPageViewModel>();
+            containerRegistry.RegisterForNavigation<WebSitePage, WebSitePageViewModel>();
         }
     }
 }

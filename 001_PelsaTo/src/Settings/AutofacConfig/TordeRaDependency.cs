@@ -6,6 +6,8 @@ using Domain.Base.Services.Contingency;
 using Domain.Base.Services.PortalLogin;
 using Infraestructure.Base.Repositories.Data;
 using Infraestructure.Base.Repositories.WS;
+using LibraryShared.Classes.Dependencies;
+using PelsaTo.Classes.Dependency;
 using PelsaTo.Settings.AutoMapperConfig;
 using Prism.Ioc;
 
@@ -26,17 +28,22 @@ namespace PelsaTo.Settings.AutofacConfig
             containerRegistry.RegisterSingleton<IUserProfileRepository, UserProfileRepository>();
             containerRegistry.RegisterSingleton<IRoleRepository, RoleRepository>();
             containerRegistry.RegisterSingleton<IUpdateDatesRepository, UpdateDatesRepository>();
+            containerRegistry.RegisterSingleton<IApplicationInfoRepository, ApplicationInfoRepository>();
+            containerRegistry.RegisterSingleton<ITermsRepository, TermsRepository>();
 
             //Repositories WS
             containerRegistry.RegisterSingleton<IWSUserRepository, WSUserRepository>();
             containerRegistry.RegisterSingleton<IWSUtilRepository, WSUtilRepository>();
             containerRegistry.RegisterSingleton<IWsContingencyRepository, WsContingencyRepository>();
+            containerRegistry.RegisterSingleton<IWsApplicationRepository, WsApplicationRepository>();
 
             //Services
             containerRegistry.RegisterSingleton<IUpdateDatesService, UpdateDatesService>();
             containerRegistry.RegisterSingleton<IUserPortalLoginService, UserPortalLoginService>();
             containerRegistry.RegisterSingleton<IContingencyService, ContingencyService>();
             containerRegistry.RegisterSingleton<IUtilService, UtilService>();
+            containerRegistry.RegisterSingleton<IApplicationService, ApplicationService>();
+            containerRegistry.RegisterSingleton<ITordeRaDependency, TordeRaDependencyClient>();
         }
     }
 }

@@ -28,7 +28,6 @@ namespace Domain.Base.Services.PortalLogin
             // granted permissions show up.
             { UpdateDatesEnum.USER_EXISTS, TimeSpan.FromHours(2) },
             { UpdateDatesEnum.Cemento, TimeSpan.FromDays(1) },
-            { UpdateDatesEnum.Concreto, TimeSpan.FromDays(1) },
         };
 
         public TimeSpan GetTime(UpdateDatesEnum id)

@@ -34,6 +34,8 @@ namespace Domain.Base.Services.PortalLogin
             _updateDatesRepository.DeleteForUpdateDate(UpdateDatesEnum.ApplicationInfoConcreto);
             _updateDatesRepository.DeleteForUpdateDate(UpdateDatesEnum.AccecValue);
             _updateDatesRepository.DeleteForUpdateDate(UpdateDatesEnum.News);
+            _updateDatesRepository.DeleteForUpdateDate(UpdateDatesEnum.USER_EXISTS);
+            _updateDatesRepository.DeleteForUpdateDate(UpdateDatesEnum.AccountList);
         }
 
         public void DeleteForUpdateDate(UpdateDatesEnum id)

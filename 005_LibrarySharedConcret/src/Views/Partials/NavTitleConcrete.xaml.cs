@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LibraryShared.Concret.Views.Partials
 {
-    [XamlFilePath ("Views\\Partials\\NavTitleConcrete.xaml")]
     public partial class NavTitleConcrete : ContentView
     {
 	    /// <summary>

@@ -1,3 +1,5 @@
+using LibraryBase.Cement.ViewModels;
+using LibraryBase.Cement.Views.Pages.Navigation;
 using Prism.Ioc;
 
 namespace LibraryBase.Cement.Settings
@@ -9,6 +11,8 @@ namespace LibraryBase.Cement.Settings
     {
         public static void Register(IContainerRegistry containerRegistry)
         {
+            containerRegistry.RegisterForNavigation<CementMainPage>();
+            containerRegistry.RegisterForNavigation<CementContainerPage, CementContainerPageViewModel>();
         }
     }
 }

@@ -1,3 +1,5 @@
+using LibraryBase.Concret.ViewModels;
+using LibraryBase.Concret.Views.Pages.Navigation;
 using Prism.Ioc;
 
 namespace LibraryBase.Concret.Settings
@@ -9,6 +11,8 @@ namespace LibraryBase.Concret.Settings
     {
         public static void Register(IContainerRegistry containerRegistry)
         {
+            containerRegistry.RegisterForNavigation<ConcretMainPage>();
+            containerRegistry.RegisterForNavigation<ConcretContainerPage, ConcretContainerPageViewModel>();
         }
     }
 }

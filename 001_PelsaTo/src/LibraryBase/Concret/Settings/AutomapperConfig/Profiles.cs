@@ -1,4 +1,7 @@
 using AutoMapper;
+using Domain.Concreto.Models;
+using Infraestructure.Concreto.DTO;
+using Infraestructure.Concreto.Entities;
 
 namespace LibraryBase.Concret.Settings.AutomapperConfig
 {
@@ -9,6 +12,7 @@ namespace LibraryBase.Concret.Settings.AutomapperConfig
     {
         public DtoEntityProfile()
         {
+            CreateMap<AccountDTO, AccountEntity>();
         }
     }
 
@@ -19,6 +23,7 @@ namespace LibraryBase.Concret.Settings.AutomapperConfig
     {
         public EntityModelProfile()
         {
+            CreateMap<AccountEntity, AccountModel>().ReverseMap();
         }
     }
 

@@ -1,0 +1,25 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace LibraryBase.Concret.Views.Pages.Navigation
+{
+    /// <summary>
+    /// Inicio del módulo de concreto. Las entradas a sus pantallas se agregan en Entries.
+    /// </summary>
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ConcretContainerPage : ContentPage
+    {
+        public ConcretContainerPage()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Muestra las pantallas del módulo que quedaron pendientes; la llama el inicio al aparecer.
+        /// </summary>
+        public static void ShowModals()
+        {
+            // Todavía ninguna pantalla del módulo queda pendiente: no hay nada que mostrar.
+        }
+    }
+}

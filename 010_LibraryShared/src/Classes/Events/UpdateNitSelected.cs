@@ -1,0 +1,11 @@
+using Prism.Events;
+
+namespace LibraryShared.Classes.Events
+{
+    /// <summary>
+    /// Se publica cuando el usuario cambia la compañía (NIT) seleccionada.
+    /// </summary>
+    public class UpdateNitSelected : PubSubEvent
+    {
+    }
+}
