@@ -112,7 +112,8 @@ namespace BackendStandIn
                 .OrderBy(nit => nit == mainNit ? 0 : 1)
                 .ToList();
             var data = new JsonArray();
-            foreach (var application in CatalogueApplications())
+            // A user with no company at all has nothing to review: the list comes back empty.
+            foreach (var application in nits.Count == 0 ? Enumerable.Empty<JsonObject>() : CatalogueApplications())
             {
                 var id = Text(application["ApplicationIdentifier"]);
                 var companies = new JsonArray();

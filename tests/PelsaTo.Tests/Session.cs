@@ -84,6 +84,27 @@ namespace PelsaTo.Tests
             return null;
         }
 
+        /// <summary>
+        /// Runs the command on the first numbered element shown after the line with the label
+        /// (a switch or an entry under its caption), e.g. Under("Estado de cartera", "toggle").
+        /// </summary>
+        public string Under(string label, string command, string text = null)
+        {
+            Expect(label);
+            var lines = Phone.Screen().Split('\n');
+            var start = Array.FindIndex(lines, line => line.Contains(label));
+            for (var i = start + 1; i < lines.Length; i++)
+            {
+                var match = Regex.Match(lines[i], @"^\s*\[(\d+)\]");
+                if (match.Success)
+                {
+                    return Do($"{command} {match.Groups[1].Value}{(text == null ? "" : " " + text)}");
+                }
+            }
+            Assert.Fail($"nothing under \"{label}\" on screen:\n{Phone.Screen()}");
+            return null;
+        }
+
         public void Expect(string text)
         {
             Assert.True(Phone.WaitFor(text), $"expected \"{text}\" on screen:\n{Phone.Screen()}");

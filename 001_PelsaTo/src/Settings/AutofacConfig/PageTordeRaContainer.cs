@@ -6,6 +6,7 @@ using LibraryShared.Views.Popups;
 using PelsaTo.ViewModels.Pages;
 using PelsaTo.ViewModels.Pages.AccessControl;
 using PelsaTo.ViewModels.Pages.TordeRa;
+using PelsaTo.ViewModels.Pages.TordeRa.Permissions;
 using PelsaTo.Views.Pages;
 using PelsaTo.Views.Pages.AccesControl;
 using PelsaTo.Views.Pages.TordeRa;
@@ -26,6 +27,9 @@ namespace PelsaTo.Settings.AutofacConfig
             containerRegistry.RegisterForNavigation<HelpViewPage, HelpViewPageViewModel>();
             containerRegistry.RegisterForNavigation<TordeRaMainPage>();
             containerRegistry.RegisterForNavigation<TordeRaHomePage, TordeRaHomePageViewModel>();
+            containerRegistry.RegisterForNavigation<PermissionsNitListPage, PermissionsNitListPageViewModel>();
+            containerRegistry.RegisterForNavigation<PermissionsForApplicationPage, PermissionsForApplicationPageViewModel>();
+            containerRegistry.RegisterForNavigation<AddNewNitPage, AddNewNitPageViewModel>();
             containerRegistry.RegisterForNavigation<SelectAccountPopupPage, SelectAccountPopupPageViewModel>();
             containerRegistry.RegisterForNavigation<RequestPermissionPage, RequestPermissionPageViewModel>();
             containerRegistry.RegisterForNavigation<WebSitePage, WebSitePageViewModel>();

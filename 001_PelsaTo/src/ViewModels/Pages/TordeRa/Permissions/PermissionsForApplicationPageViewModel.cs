@@ -5,7 +5,6 @@ using Domain.Base.Models.PortalLogin;
 using Domain.Base.Services.PortalLogin;
 using LibraryShared.Classes.Dependencies;
 using LibraryShared.Classes.Helpers;
-using LibraryShared.Classes.Resources;
 using LibraryShared.ViewModels;
 using Prism.Commands;
 using Prism.Navigation;

@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace LibraryShared.Views.CustomVIews
+{
+    /// <summary>
+    /// Campo de texto de la aplicación.
+    /// </summary>
+    public class CustomEntryView : Entry
+    {
+    }
+}
