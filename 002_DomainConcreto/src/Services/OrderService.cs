@@ -13,7 +13,6 @@ using Infraestructure.Concreto.DTO.Request;
 using Infraestructure.Concreto.DTO.Response;
 using Infraestructure.Concreto.DTO.Order;
 using Domain.Concreto.Clasess.Helpers;
-using Domain.Concreto.Models.Order.Status;
 
 namespace Domain.Concreto.Services
 {

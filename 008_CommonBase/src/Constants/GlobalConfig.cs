@@ -24,6 +24,15 @@ namespace Constants.Base
 
         #endregion
 
+        #region Surveys
+
+        /// <summary>
+        /// Encuesta de experiencia de la toma de pedidos de concreto.
+        /// </summary>
+        public const string SCHEDULE_CODE_CONCRETO = "CONCRETO_TOMA_PEDIDO";
+
+        #endregion
+
         #region Flags
 
         /// <summary>

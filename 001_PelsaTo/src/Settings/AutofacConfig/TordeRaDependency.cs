@@ -1,6 +1,7 @@
 using Base.Infraestructure.Repositories.Data;
 using Base.Infraestructure.Repositories.WS;
 using Common.Base.Dependencies.Mapper;
+using Common.Shared.Services;
 using Domain.Base.Services;
 using Domain.Base.Services.Contingency;
 using Domain.Base.Services.PortalLogin;
@@ -36,6 +37,7 @@ namespace PelsaTo.Settings.AutofacConfig
             containerRegistry.RegisterSingleton<IWSUtilRepository, WSUtilRepository>();
             containerRegistry.RegisterSingleton<IWsContingencyRepository, WsContingencyRepository>();
             containerRegistry.RegisterSingleton<IWsApplicationRepository, WsApplicationRepository>();
+            containerRegistry.RegisterSingleton<WSDataPartyRepository>();
 
             //Services
             containerRegistry.RegisterSingleton<IUpdateDatesService, UpdateDatesService>();
@@ -44,6 +46,8 @@ namespace PelsaTo.Settings.AutofacConfig
             containerRegistry.RegisterSingleton<IUtilService, UtilService>();
             containerRegistry.RegisterSingleton<IApplicationService, ApplicationService>();
             containerRegistry.RegisterSingleton<ITordeRaDependency, TordeRaDependencyClient>();
+            containerRegistry.RegisterSingleton<IDataPartyService, DataPartyService>();
+            containerRegistry.RegisterSingleton<IJsonService, JsonService>();
         }
     }
 }

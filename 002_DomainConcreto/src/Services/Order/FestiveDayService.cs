@@ -6,7 +6,6 @@ using Domain.Concreto.Models.Order;
 using Domain.Concreto.Models.Order.Festive;
 using Infraestructure.Concreto.DTO.Order.Festive;
 using Infraestructure.Concreto.DTO.Response;
-using Infraestructure.Concreto.Interceptors;
 using Infraestructure.Concreto.Repositories.WS.Order;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using Common.Base.Dependencies.Preferences;
 using Common.Base.Exceptions;
 using Common.Base.Helper;
 using Common.Concreto.Exceptions;
-using Common.Concreto.Exceptions.Common;
 using Constants.Base;
 using Domain.Concreto.Models.ModifyOrder;
 using Domain.Concreto.Models.Order;

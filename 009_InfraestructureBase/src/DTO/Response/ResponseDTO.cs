@@ -11,5 +11,10 @@ namespace Infraestructure.Base.DTO.Response
         public T Data { get; set; }
 
         public string Message { get; set; }
+
+        /// <summary>
+        /// Total de registros de la consulta cuando la respuesta viene paginada.
+        /// </summary>
+        public int Count { get; set; }
     }
 }

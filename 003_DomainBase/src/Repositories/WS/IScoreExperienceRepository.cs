@@ -1,0 +1,13 @@
+using System.Threading.Tasks;
+using Domain.Base.Models.Order;
+
+namespace Infraestructure.Base.Repositories.WS
+{
+    /// <summary>
+    /// Envía la calificación de la experiencia del cliente.
+    /// </summary>
+    public interface IScoreExperienceRepository
+    {
+        Task<string> SetPollCcxperience(ScoreRequestModel request, string baseUrl, string endpoint, string token);
+    }
+}
