@@ -52,6 +52,15 @@ namespace BackendStandIn
                 .Select(grant => RoleJson(grant.Application, grant.Role, Text(grant.Application["ModuleId"]), true, grant.Nit)));
             info["RolesListMultiNit"] = ToJsonArray(granted.Where(grant => grant.Nit != mainNit)
                 .Select(grant => RoleJson(grant.Application, grant.Role, Text(grant.Application["ModuleId"]), true, grant.Nit)));
+            // Section roles outside the catalogue (such as the order-taking access the order screens
+            // check) are listed in the seed as they go out, each with its company NIT.
+            foreach (var role in user["sectionRoles"]?.AsArray() ?? new JsonArray())
+            {
+                var list = Text(role["Nit"]) == mainNit ? info["RolesList"].AsArray() : info["RolesListMultiNit"].AsArray();
+                var copy = role.DeepClone().AsObject();
+                copy["CompanyName"] = CompanyName(Text(role["Nit"]));
+                list.Add(copy);
+            }
             return info;
         }
 

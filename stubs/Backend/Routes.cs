@@ -27,7 +27,19 @@ namespace BackendStandIn
             Map("POST", "/col/portal/users//api/Role/RequestNitAccesWithUserNameAllApps", RequestNitAccess);
             Map("POST", "/col/portal/users//api/Application/VerifyNit", VerifyNit);
             Map("GET", "/col/concrete/placeorders//api/Contingency/GetContingencyStatusDetail", ContingencyStatusDetail);
+            MapWallet();
+            MapComplaints();
+            MapOrders();
         }
+
+        /// <summary>The wallet-status paths (Routes.Wallet.cs).</summary>
+        partial void MapWallet();
+
+        /// <summary>The complaints paths (Routes.Complaints.cs).</summary>
+        partial void MapComplaints();
+
+        /// <summary>The concrete-order paths (Routes.Orders.cs, Routes.ModifyOrder.cs, Routes.OrderServices.cs).</summary>
+        partial void MapOrders();
 
         private void Map(string method, string path, Func<Call, object> handler)
         {
@@ -54,6 +66,13 @@ namespace BackendStandIn
             {
                 context.Response.StatusCode = call.Status;
             }
+            if (result is FileAnswer file)
+            {
+                context.Response.ContentType = file.ContentType;
+                context.Response.Headers.ContentDisposition = "attachment; filename=" + file.FileName;
+                await context.Response.Body.WriteAsync(file.Content);
+                return;
+            }
             context.Response.ContentType = "application/json";
             await context.Response.WriteAsync(result is JsonNode node ? node.ToJsonString() : JsonSerializer.Serialize(result));
         }
@@ -77,6 +96,11 @@ namespace BackendStandIn
             return Envelope(_state.Seed["versions"]?[os]?.DeepClone() ?? JsonValue.Create("1.0.0"));
         }
     }
+
+    /// <summary>
+    /// A file to answer instead of JSON: its name (Content-Disposition), type and bytes.
+    /// </summary>
+    internal sealed record FileAnswer(string FileName, string ContentType, byte[] Content);
 
     /// <summary>
     /// One request: its query, body and bearer token, and the status to answer.

@@ -28,6 +28,7 @@ namespace DeviceStandIn
             containerRegistry.RegisterSingleton<IFirebaseDependency, AnalyticsLog>();
             containerRegistry.RegisterSingleton<INetworkDependency, NetworkState>();
             containerRegistry.RegisterSingleton<ITlsClientHandler, TlsClientHandler>();
+            containerRegistry.RegisterSingleton<IFileService, FileService>();
         }
     }
 

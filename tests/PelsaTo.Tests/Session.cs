@@ -55,6 +55,17 @@ namespace PelsaTo.Tests
             Phone = Phone.Start(DataDirectory);
         }
 
+        /// <summary>
+        /// Closes the help and signs in with the token through the portal page.
+        /// </summary>
+        public Session SignedIn(string token = "token-ana")
+        {
+            Tap("X");
+            Expect("[web https://cologin.portal.example/]");
+            Do($"web https://cologin.portal.example/?request={token}");
+            return this;
+        }
+
         public string Do(string command) => Phone.Do(command);
 
         /// <summary>

@@ -17,11 +17,7 @@ namespace PelsaTo.Tests
         /// </summary>
         internal static Session SignIn(string token = "token-ana")
         {
-            var session = Session.Start();
-            session.Tap("X");
-            session.Expect("[web " + Portal + "]");
-            session.Do($"web {Portal}?request={token}");
-            return session;
+            return Session.Start().SignedIn(token);
         }
 
         [Fact]

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Threading.Tasks;
 using Common.Base.Enum.Util;
 
@@ -8,6 +10,26 @@ namespace Domain.Base.Services
     /// </summary>
     public interface IUtilService
     {
+        /// <summary>
+        /// Verdadero mientras una descarga está en curso; otra no empieza hasta que termine.
+        /// </summary>
+        bool IsDownloading { get; }
+
+        /// <summary>
+        /// Recibe el archivo descargado (contenido y nombre).
+        /// </summary>
+        Action<MemoryStream, string> OpenDownloadedFile { get; set; }
+
         Task<bool> CheckVersionAndValidateContinue(string localVersion, OSEnum OS);
+
+        /// <summary>
+        /// Descarga el reporte de la dirección dada y lo entrega a OpenDownloadedFile.
+        /// </summary>
+        Task GetReportFile(string url, string folderDevicePath);
+
+        /// <summary>
+        /// Extensión del nombre del archivo cuando la respuesta no trae uno.
+        /// </summary>
+        void ChangeDefaultFileType(string defaultFileType);
     }
 }

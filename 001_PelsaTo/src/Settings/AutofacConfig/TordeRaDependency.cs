@@ -4,6 +4,7 @@ using Common.Base.Dependencies.Mapper;
 using Common.Shared.Services;
 using Domain.Base.Services;
 using Domain.Base.Services.Contingency;
+using Domain.Base.Services.Payments;
 using Domain.Base.Services.PortalLogin;
 using Infraestructure.Base.Repositories.Data;
 using Infraestructure.Base.Repositories.WS;
@@ -48,6 +49,7 @@ namespace PelsaTo.Settings.AutofacConfig
             containerRegistry.RegisterSingleton<ITordeRaDependency, TordeRaDependencyClient>();
             containerRegistry.RegisterSingleton<IDataPartyService, DataPartyService>();
             containerRegistry.RegisterSingleton<IJsonService, JsonService>();
+            containerRegistry.RegisterSingleton<ICredictCardService, CredictCardService>();
         }
     }
 }

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LibraryShared.Concret.Views.Partials
 {
-    [XamlFilePath ("Views\\Partials\\StatusBadgeView.xaml")]
     public partial class StatusBadgeView : ContentView
     {
         /// <summary>

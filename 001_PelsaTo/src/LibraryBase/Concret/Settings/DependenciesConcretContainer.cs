@@ -10,6 +10,7 @@ using Infraestructure.Concreto.Repositories.WS;
 using Infraestructure.Concreto.Repositories.WS.BlockOrders;
 using Infraestructure.Concreto.Repositories.WS.Order;
 using Infraestructure.Concreto.Repositories.WS.Product;
+using LibraryShared.Classes.Components.Timer;
 using Prism.Ioc;
 
 namespace LibraryBase.Concret.Settings
@@ -51,6 +52,9 @@ namespace LibraryBase.Concret.Settings
             containerRegistry.RegisterSingleton<IPaymentService, PaymentService>();
             containerRegistry.RegisterSingleton<IScoreExperienceConcretoService, ScoreExperience>();
             containerRegistry.RegisterSingleton<ILogoutDependency, LogoutDependencyClient>();
+
+            //Components
+            containerRegistry.RegisterSingleton<ITimerComponent, TimerComponent>();
         }
     }
 }

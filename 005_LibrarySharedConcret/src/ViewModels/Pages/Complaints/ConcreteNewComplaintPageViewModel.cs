@@ -1,4 +1,3 @@
-using Domain.Base.Services.Tracking;
 using System;
 using System.Collections.Generic;
 using System.Linq;

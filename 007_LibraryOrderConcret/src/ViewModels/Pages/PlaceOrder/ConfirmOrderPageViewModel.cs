@@ -14,16 +14,14 @@ using Common.Shared.Classes.Resources;
 using Constants.Base;
 using Domain.Base.Models;
 using Domain.Base.Services.PortalLogin;
+using Domain.Concreto.Clasess;
 using Domain.Concreto.Models.Order;
 using Domain.Concreto.Models.Order.Contingency.ConfirmOrder;
-using Domain.Concreto.Models.Order.Update;
 using Domain.Concreto.Models.Product;
 using Domain.Concreto.Services.Order;
 using Domain.Concreto.Services.Product;
 using Infraestructure.Concreto.Repositories.Data;
-using LibraryOrder.Concret.Resources;
 using LibraryOrder.Concret.ViewModels.Domain;
-using LibraryOrder.Concret.ViewModels.Pages.PopUps;
 using LibraryShared.Classes.Components.Timer;
 using LibraryShared.Classes.Dependencies;
 using LibraryShared.Classes.Helpers;
@@ -36,6 +34,7 @@ using Prism.AppModel;
 using LibraryShared.ViewModels;
 using System.ComponentModel;
 using Xamarin.Forms;
+using ConfirmOrderModel = LibraryShared.Concret.Classes.Models.ConfirmOrderModel;
 
 namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
 {

@@ -1,4 +1,3 @@
-using LibraryShared.Classes.Resources.Analytics;
 using LibraryShared.ViewModels;
 using Prism.Commands;
 using Prism.Navigation;

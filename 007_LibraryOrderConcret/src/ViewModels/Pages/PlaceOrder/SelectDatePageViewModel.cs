@@ -5,10 +5,10 @@ using Common.Shared.Classes.Helpers;
 using Common.Shared.Classes.Resources;
 using Common.Shared.Services;
 using Constants.Base;
+using Domain.Concreto.Clasess;
 using Domain.Concreto.Models.ModifyOrder;
 using Domain.Concreto.Models.Order;
 using Domain.Concreto.Services.Order;
-using LibraryOrder.Concret.ViewModels.Pages.Dashboards.Home;
 using LibraryShared.Classes.Components.Timer;
 using LibraryShared.Classes.Dependencies;
 using LibraryShared.Concret.Classes.Models;
@@ -25,6 +25,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
 using Base.Infraestructure.DTO.StroreOrder;
+using ConfirmOrderModel = LibraryShared.Concret.Classes.Models.ConfirmOrderModel;
 
 namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
 {

@@ -9,6 +9,8 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using AutoMapper;
 using System.Collections.ObjectModel;
+using System.Windows.Input;
+using Prism.Commands;
 
 namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
 {
@@ -25,6 +27,13 @@ namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
 
         #region --- Public properties ---
         public ICollection<ProductViewModel> Products { get; set; }
+        #endregion
+
+        #region --- Commands ---
+        /// <summary>
+        /// Cierra la lista sin elegir producto.
+        /// </summary>
+        public ICommand CloseCommand => new DelegateCommand(async () => await Close());
         #endregion
         public SelectProductPopupPageViewModel(INavigationService navigationService,
             IProductService productService,
@@ -85,6 +94,11 @@ namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
             {
                 IsBusy = false;
             }
+        }
+
+        private async Task Close()
+        {
+            await NavigationService.GoBackAsync(null, true, true);
         }
 
         private async Task Product_Select(ProductViewModel sender)

@@ -10,6 +10,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Collections.ObjectModel;
+using System.Windows.Input;
+using Prism.Commands;
 
 namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
 {
@@ -31,6 +33,13 @@ namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
         public ICollection<TypeUseResponseModel> AllProductUses { get; set; }
         public string ProductUse { get; set; }
         public ICollection<ProductUseViewModel> ProductUses { get; set; }
+        #endregion
+
+        #region --- Commands ---
+        /// <summary>
+        /// Cierra la lista sin elegir uso.
+        /// </summary>
+        public ICommand CloseCommand => new DelegateCommand(async () => await Close());
         #endregion
 
         public SelectProductUsePopupPageViewModel(INavigationService navigationService,
@@ -107,6 +116,11 @@ namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
             {
                 await DialogsComponent.Alert(ex.Message, "Aceptar");
             }
+        }
+
+        private async Task Close()
+        {
+            await NavigationService.GoBackAsync();
         }
 
         private async Task ProductUse_Select(ProductUseViewModel sender)

@@ -11,6 +11,10 @@ namespace LibraryOrder.Concret.Views.Pages.PlaceOrder
         {
             // Builds the XAML-defined controls; named elements stay null until this runs.
             InitializeComponent();
+
+            // Each trip of the loads list is drawn with the row template built in code
+            // (ConfirmOrderPage.3.xaml.cs).
+            BindableLayout.SetItemTemplate(trips, new DataTemplate(() => new TripTemplate().LoadDataTemplate()));
         }
     }
 }

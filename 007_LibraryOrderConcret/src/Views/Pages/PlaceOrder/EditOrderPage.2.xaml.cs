@@ -1,12 +1,9 @@
 using LibraryOrder.Concret.ViewModels.Pages.PlaceOrder;
 using LibraryShared.Views.CustomVIews;
-using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace LibraryOrder.Concret.Views.Pages.PlaceOrder
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class EditOrderPage : ContentPage
     {
 

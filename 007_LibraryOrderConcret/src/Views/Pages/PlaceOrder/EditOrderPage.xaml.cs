@@ -1,4 +1,5 @@
 using System;
+using LibraryOrder.Concret.ViewModels.Pages.PlaceOrder;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -7,11 +8,6 @@ namespace LibraryOrder.Concret.Views.Pages.PlaceOrder
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class EditOrderPage : ContentPage
     {
-        public EditOrderPage()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Both header grids share this handler despite its name; the sender picks which entry gets
         /// focus.
@@ -28,6 +24,15 @@ namespace LibraryOrder.Concret.Views.Pages.PlaceOrder
             {
                 intervalEntry.Focus();
             }
+        }
+
+        /// <summary>
+        /// Al salir del campo de cantidad se recalculan el intervalo y el ajuste de la cantidad
+        /// escrita.
+        /// </summary>
+        private void QuantityEntry_Unfocused(object sender, FocusEventArgs e)
+        {
+            (BindingContext as EditOrderViewModel)?.Order?.UnfocusedQuantityCommand.Execute(null);
         }
     }
 }

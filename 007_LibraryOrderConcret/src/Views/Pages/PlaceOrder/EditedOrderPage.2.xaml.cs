@@ -1,9 +1,7 @@
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace LibraryOrder.Concret.Views.Pages.PlaceOrder
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class EditedOrderPage : ContentPage
     {
         public EditedOrderPage()

@@ -1,4 +1,3 @@
-using LibraryShared.ViewModels.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -21,6 +20,10 @@ namespace LibraryOrder.Concret.Views.Pages.PlaceOrder
                 System.Console.WriteLine(e);
             }
 
+            // Subscribed after InitializeComponent, which creates quantityEntry; the header then
+            // shows only while the entry has focus.
+            quantityEntry.Focused += QuantityEntry_Focused;
+            quantityEntry.Unfocused += QuantityEntry_Unfocused;
         }
         private void FocusQuantityEntry(object sender, System.EventArgs e)
         {

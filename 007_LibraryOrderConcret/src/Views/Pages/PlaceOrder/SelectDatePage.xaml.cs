@@ -7,7 +7,7 @@ namespace LibraryOrder.Concret.Views.Pages.PlaceOrder
     {
         public SelectDatePage()
         {
-            // Loads the XAML, which declares no content, so the page starts empty.
+            // Loads the XAML: the offer countdown, the product and the delivery options by day.
             InitializeComponent();
         }
     }

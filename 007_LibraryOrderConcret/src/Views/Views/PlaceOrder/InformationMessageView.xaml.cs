@@ -3,7 +3,6 @@ using System.CodeDom.Compiler;
 using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using XamarinFormsGlowEffect;
 
 namespace LibraryOrder.Concret.Views.Views.PlaceOrder
 {

@@ -2,9 +2,6 @@ using LibraryShared.Enums;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using XamarinFormsGlowEffect;
-using XF.Material.Forms.Resources;
-using Constants.Services;
 using System.Runtime.CompilerServices;
 using System.CodeDom.Compiler;
 

@@ -1,8 +1,6 @@
 using LibraryShared.Enums;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using XF.Material.Forms.Resources;
-using XF.Material.Forms.UI;
 using System.Runtime.CompilerServices;
 using System.CodeDom.Compiler;
 

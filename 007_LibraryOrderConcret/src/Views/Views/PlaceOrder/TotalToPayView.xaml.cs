@@ -1,7 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using XamarinFormsGlowEffect;
-using XF.Material.Forms.UI;
 using System.Runtime.CompilerServices;
 using System.CodeDom.Compiler;
 using System;

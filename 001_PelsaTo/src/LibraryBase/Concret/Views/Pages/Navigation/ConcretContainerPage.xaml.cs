@@ -1,3 +1,4 @@
+using LibraryBase.Concret.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -19,7 +20,13 @@ namespace LibraryBase.Concret.Views.Pages.Navigation
         /// </summary>
         public static void ShowModals()
         {
-            // Todavía ninguna pantalla del módulo queda pendiente: no hay nada que mostrar.
+            ConcretContainerPageViewModel.ShowPendingPage();
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            ShowModals();
         }
     }
 }

@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using LibraryShared.Classes.Helpers;
+using LibraryShared.ViewModels.Domain.WalletStatus;
+using Prism.Navigation;
+
+namespace LibraryShared.ViewModels.Pages.MyQueries.WalletStatus
+{
+    /// <summary>
+    /// Anticipos del proyecto recibido: fecha, documento, valor y saldo de cada uno. Cada módulo
+    /// consulta la lista.
+    /// </summary>
+    public abstract class WalletAdvancePageViewModelBase : ViewModelBase
+    {
+        #region Fields
+
+        private const string NoProjectMessage = "Selecciona un proyecto para consultar sus anticipos.";
+
+        private const string NoAdvancesMessage = "No hay anticipos para este proyecto.";
+
+        private object _accountSelected;
+
+        private List<WalletAdvanceViewModel> _advances;
+
+        private string _message;
+
+        #endregion
+
+        #region Properties
+
+        /// <summary>
+        /// Proyecto consultado.
+        /// </summary>
+        public object AccountSelected
+        {
+            get => _accountSelected;
+            set
+            {
+                if (Equals(_accountSelected, value)) return;
+                _accountSelected = value;
+                OnPropertyChanged();
+                OnPropertyChanged(nameof(ProjectName));
+            }
+        }
+
+        /// <summary>
+        /// Nombre del proyecto consultado.
+        /// </summary>
+        public string ProjectName => _accountSelected?.ToString();
+
+        /// <summary>
+        /// Anticipos consultados.
+        /// </summary>
+        public List<WalletAdvanceViewModel> Advances
+        {
+            get => _advances;
+            set
+            {
+                if (Equals(_advances, value)) return;
+                _advances = value;
+                OnPropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Aviso cuando no hay proyecto o no hay anticipos.
+        /// </summary>
+        public string Message
+        {
+            get => _message;
+            set
+            {
+                if (string.Equals(_message, value, StringComparison.Ordinal)) return;
+                _message = value;
+                OnPropertyChanged();
+            }
+        }
+
+        #endregion
+
+        #region Constructor
+
+        /// <summary>
+        /// Constructor de tipo WalletAdvancePageViewModelBase.
+        /// <param name="navigationService">Servicio de navegación.</param>
+        /// </summary>
+        protected WalletAdvancePageViewModelBase(INavigationService navigationService) : base(navigationService)
+        {
+        }
+
+        #endregion
+
+        #region Overrides
+
+        /// <summary>
+        /// El módulo toma el proyecto de los parámetros y se consultan sus anticipos.
+        /// </summary>
+        public override void Initialize(INavigationParameters parameters)
+        {
+            base.Initialize(parameters);
+            GetAccountSelected(parameters);
+            LoadAdvances();
+        }
+
+        #endregion
+
+        #region Abstract Methods
+
+        /// <summary>
+        /// Toma el proyecto de los parámetros de navegación.
+        /// </summary>
+        protected abstract void GetAccountSelected(INavigationParameters parameters);
+
+        /// <summary>
+        /// Consulta los anticipos del proyecto.
+        /// </summary>
+        protected abstract Task<List<WalletAdvanceViewModel>> GetAdvancesList();
+
+        #endregion
+
+        #region Private Methods
+
+        private async void LoadAdvances()
+        {
+            if (AccountSelected == null)
+            {
+                Message = NoProjectMessage;
+                return;
+            }
+
+            try
+            {
+                using (LoadingComponent.Show())
+                {
+                    Advances = await GetAdvancesList() ?? new List<WalletAdvanceViewModel>();
+                    Message = Advances.Count == 0 ? NoAdvancesMessage : null;
+                }
+            }
+            catch (Exception e)
+            {
+                await ExceptionHelper.Handle(e, this);
+            }
+        }
+
+        #endregion
+    }
+}
