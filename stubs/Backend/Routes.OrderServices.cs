@@ -266,6 +266,10 @@ namespace BackendStandIn
                 return Refused();
             }
             var body = call.Body;
+            if (string.IsNullOrWhiteSpace(Text(Field(body, "Order_Code"))))
+            {
+                return Envelope(null, 400, "La solicitud no trae el número del pedido.");
+            }
             var order = VisibleOrder(user, Text(Field(body, "Order_Code")));
             var client = Text(Field(body, "Cliente"))?.Trim();
             var work = Text(Field(body, "Obra"))?.Trim();

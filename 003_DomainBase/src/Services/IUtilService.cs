@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Threading.Tasks;
 using Common.Base.Enum.Util;
+using Domain.Base.Models.Utils;
 
 namespace Domain.Base.Services
 {
@@ -21,6 +22,12 @@ namespace Domain.Base.Services
         Action<MemoryStream, string> OpenDownloadedFile { get; set; }
 
         Task<bool> CheckVersionAndValidateContinue(string localVersion, OSEnum OS);
+
+        Task<string> RequestContactAsync(RequestContactModel requestContactModel);
+
+        Task DeleteAccountAsync(string pass);
+
+        Task<bool> IsHoliday(DateTime datetime);
 
         /// <summary>
         /// Descarga el reporte de la dirección dada y lo entrega a OpenDownloadedFile.

@@ -1,0 +1,71 @@
+using System.Linq;
+using System.Text.Json.Nodes;
+using Xunit;
+
+namespace PelsaTo.Tests
+{
+    /// <summary>
+    /// Job: modify an existing order.
+    /// </summary>
+    public class ModifyTests
+    {
+        private static void Consult(Session session, string orderCode)
+        {
+            session.Under("Número de pedido", "type", orderCode);
+            session.Tap("CONSULTAR");
+        }
+
+        [Fact]
+        public void APlacedOrderGetsANewQuantityAndDate()
+        {
+            using var session = OrderTests.StartOrder();
+            OrderTests.FillDetails(session);
+            session.Tap("TU OPCIÓN");
+            session.Tap("Seleccionar orden de compra");
+            session.Tap("OC-4500012345");
+            session.Tap("CONFIRMAR PEDIDO");
+            session.Expect("NÚMERO DE PEDIDO");
+            var order = session.Backend.State.Seed["orders"].AsArray().Last();
+            var code = order["OrderCode"].ToString();
+            session.Tap("Ver pedidos");
+
+            session.Tap("MODIFICAR UN PEDIDO");
+            Consult(session, code);
+            session.Expect("NUEVOS DATOS DEL PEDIDO");
+            session.Under("Mínimo 2 m³", "type", "21");
+            session.Tap("Fecha de entrega");
+            session.Do("tap 6");
+            session.Under("Este pedido requiere orden de compra.", "type", "OC-4500012345");
+            session.Tap("CONTINUAR");
+            session.Tap("TU OPCIÓN");
+            session.Tap("CONFIRMAR PEDIDO");
+
+            session.Expect("Pedido modificado");
+            var screen = session.Phone.Screen();
+            Assert.Contains(code, screen);
+            Assert.Contains("Cantidad (m³)\n21", screen);
+            Assert.Equal("21", order["Quantity"].ToString().Split('.')[0]);
+        }
+
+        [Fact]
+        public void AnUnknownNumberAndAnOrderDueWithinThreeHoursCannotBeModified()
+        {
+            using var session = Session.Start(seed =>
+            {
+                var dueSoon = seed["orders"].AsArray().First(o => o["OrderCode"].ToString() == "100097").AsObject();
+                dueSoon.Remove("DayOffset");
+                dueSoon.Remove("StartTime");
+                dueSoon["MinutesFromNow"] = 90;
+            }).SignedIn();
+            session.Tap("Concreto");
+            session.Tap("MODIFICAR UN PEDIDO");
+
+            Consult(session, "999999");
+            session.Expect("No encontramos un pedido con ese número");
+            session.Do("answer ok");
+
+            Consult(session, "100097");
+            session.Expect("faltan menos de 3 horas");
+        }
+    }
+}
