@@ -34,7 +34,7 @@ namespace PelsaTo.Tests
             session.Expect("NUEVOS DATOS DEL PEDIDO");
             session.Under("Mínimo 2 m³", "type", "21");
             session.Tap("Fecha de entrega");
-            session.Do("tap 6");
+            session.Do("tap 9");
             session.Under("Este pedido requiere orden de compra.", "type", "OC-4500012345");
             session.Tap("CONTINUAR");
             session.Tap("TU OPCIÓN");

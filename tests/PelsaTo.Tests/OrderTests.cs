@@ -26,14 +26,15 @@ namespace PelsaTo.Tests
         }
 
         /// <summary>
-        /// Fills step 2 with a date three order days ahead at 07:00 and continues to step 3.
+        /// Fills step 2 with the sixth order day offered (past the seeded orders) at 07:00 and
+        /// continues to step 3.
         /// </summary>
         internal static void FillDetails(Session session, string quantity = "16", string interval = "30")
         {
             session.Tap("Uso del producto");
             session.Tap("Placas y losas");
             session.Tap("Fecha de entrega");
-            session.Do("tap 4");
+            session.Do("tap 7");
             session.Tap("Hora de entrega");
             session.Tap("07");
             session.Tap("07:00");

@@ -1,15 +1,12 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-namespace LibraryOrder.Concret.Views.Pages.PlaceOrder
-{
+namespace LibraryOrder.Concret.Views.Pages.PlaceOrder {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class EditedOrderPage : ContentPage
-    {
+    public partial class EditedOrderPage : ContentPage {
         Page _parentPage;
 
-        protected override void OnDisappearing()
-        {
+        protected override void OnDisappearing() {
             base.OnDisappearing();
             // Leaving re-shows the opener; with no opener recorded, no other page's visibility
             // changes.
