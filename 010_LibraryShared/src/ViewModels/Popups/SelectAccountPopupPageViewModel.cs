@@ -7,7 +7,6 @@ using Domain.Base.Models.PortalLogin;
 using Domain.Concreto.Models;
 using Domain.Concreto.Models.Order;
 using Domain.Concreto.Models.Product;
-using Prism.Commands;
 using Prism.Navigation;
 
 namespace LibraryShared.ViewModels.Popups
@@ -16,7 +15,7 @@ namespace LibraryShared.ViewModels.Popups
     /// Lista emergente para elegir un elemento: un cliente (NIT), un proyecto, un uso del producto
     /// o un método de descargue. Devuelve el elemento elegido a la página anterior.
     /// </summary>
-    public class SelectAccountPopupPageViewModel : ViewModelBase
+    public class SelectAccountPopupPageViewModel : SelectPopupPageViewModelBase
     {
         #region Fields
 
@@ -28,7 +27,7 @@ namespace LibraryShared.ViewModels.Popups
 
         private string _projectTitle;
 
-        private ICollection<SelectAccountItemViewModel> _items;
+        private ICollection<SelectItemViewModel> _items;
 
         #endregion
 
@@ -51,7 +50,7 @@ namespace LibraryShared.ViewModels.Popups
         /// <summary>
         /// Elementos que se pueden elegir.
         /// </summary>
-        public ICollection<SelectAccountItemViewModel> Items
+        public ICollection<SelectItemViewModel> Items
         {
             get => _items;
             set
@@ -61,8 +60,6 @@ namespace LibraryShared.ViewModels.Popups
                 OnPropertyChanged();
             }
         }
-
-        public DelegateCommand CloseCommand { get; }
 
         #endregion
 
@@ -74,7 +71,6 @@ namespace LibraryShared.ViewModels.Popups
         /// </summary>
         public SelectAccountPopupPageViewModel(INavigationService navigationService) : base(navigationService)
         {
-            CloseCommand = new DelegateCommand(CloseCommandExecute);
         }
 
         #endregion
@@ -97,62 +93,9 @@ namespace LibraryShared.ViewModels.Popups
                 _returnParameter = returnParameter;
 
             var list = parameters.GetValue<IEnumerable>("AccountList")?.Cast<object>() ?? Enumerable.Empty<object>();
-            Items = new ObservableCollection<SelectAccountItemViewModel>(list.Select(item => new SelectAccountItemViewModel(item, SelectItem)));
+            Items = new ObservableCollection<SelectItemViewModel>(list.Select(item => new SelectItemViewModel(GetName(item),
+                () => GoBackWith(new NavigationParameters { { _returnParameter, item } }))));
         }
-
-        #endregion
-
-        #region Private Methods
-
-        /// <summary>
-        /// Vuelve a la página anterior con el elemento elegido bajo la clave de retorno. IsBusy evita
-        /// que un segundo toque vuelva atrás dos veces.
-        /// </summary>
-        private async void SelectItem(object item)
-        {
-            if (IsBusy) return;
-            IsBusy = true;
-            await NavigationService.GoBackAsync(new NavigationParameters { { _returnParameter, item } });
-            IsBusy = false;
-        }
-
-        /// <summary>
-        /// Cierra la lista sin elegir nada.
-        /// </summary>
-        private async void CloseCommandExecute()
-        {
-            if (IsBusy) return;
-            IsBusy = true;
-            await NavigationService.GoBackAsync();
-            IsBusy = false;
-        }
-
-        #endregion
-    }
-
-    /// <summary>
-    /// Elemento de la lista emergente: el objeto recibido y el nombre con que se muestra.
-    /// </summary>
-    public class SelectAccountItemViewModel
-    {
-        #region Constructor
-
-        public SelectAccountItemViewModel(object item, Action<object> select)
-        {
-            Item = item;
-            Name = GetName(item);
-            SelectCommand = new DelegateCommand(() => select(item));
-        }
-
-        #endregion
-
-        #region Properties
-
-        public object Item { get; }
-
-        public string Name { get; }
-
-        public DelegateCommand SelectCommand { get; }
 
         #endregion
 

@@ -4,8 +4,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Reflection;
-using LibraryShared.ViewModels;
-using Prism.Commands;
+using LibraryShared.ViewModels.Popups;
 using Prism.Navigation;
 
 namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
@@ -15,14 +14,14 @@ namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
     /// devuelve el elegido en "ItemSelected", junto con la "Key" que recibió, para que la página
     /// anterior sepa a qué selección corresponde.
     /// </summary>
-    public class CustomSelectPopUpPageViewModel : ViewModelBase
+    public class CustomSelectPopUpPageViewModel : SelectPopupPageViewModelBase
     {
         #region Attributes
         private const string _defaultTitle = "SELECCIONA UNA OPCIÓN";
 
         private string _key;
         private string _title = _defaultTitle;
-        private ICollection<CustomSelectItemViewModel> _items;
+        private ICollection<SelectItemViewModel> _items;
         #endregion
 
         #region Properties
@@ -43,7 +42,7 @@ namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
         /// <summary>
         /// Elementos que se pueden elegir.
         /// </summary>
-        public ICollection<CustomSelectItemViewModel> Items
+        public ICollection<SelectItemViewModel> Items
         {
             get => _items;
             set
@@ -59,8 +58,6 @@ namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
         /// Indica que no llegó ningún elemento.
         /// </summary>
         public bool IsEmpty => Items == null || Items.Count == 0;
-
-        public DelegateCommand CloseCommand { get; }
         #endregion
 
         #region Constructor
@@ -70,7 +67,6 @@ namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
         /// </summary>
         public CustomSelectPopUpPageViewModel(INavigationService navigationService) : base(navigationService)
         {
-            CloseCommand = new DelegateCommand(CloseCommandExecute);
         }
         #endregion
 
@@ -90,60 +86,9 @@ namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
                 Title = title;
 
             var source = parameters.GetValue<IEnumerable>("Source")?.Cast<object>() ?? Enumerable.Empty<object>();
-            Items = new ObservableCollection<CustomSelectItemViewModel>(source.Select(item => new CustomSelectItemViewModel(item, SelectItem)));
+            Items = new ObservableCollection<SelectItemViewModel>(source.Select(item => new SelectItemViewModel(GetName(item),
+                () => GoBackWith(new NavigationParameters { { "Key", _key }, { "ItemSelected", item } }))));
         }
-        #endregion
-
-        #region Private Methods
-        /// <summary>
-        /// Vuelve a la página anterior con "Key" e "ItemSelected". IsBusy evita que un segundo
-        /// toque vuelva atrás dos veces.
-        /// </summary>
-        private async void SelectItem(object item)
-        {
-            if (IsBusy) return;
-            IsBusy = true;
-            await NavigationService.GoBackAsync(new NavigationParameters
-            {
-                { "Key", _key },
-                { "ItemSelected", item }
-            });
-            IsBusy = false;
-        }
-
-        /// <summary>
-        /// Cierra la lista sin elegir nada; la página anterior no recibe "Key".
-        /// </summary>
-        private async void CloseCommandExecute()
-        {
-            if (IsBusy) return;
-            IsBusy = true;
-            await NavigationService.GoBackAsync();
-            IsBusy = false;
-        }
-        #endregion
-    }
-
-    /// <summary>
-    /// Elemento de la lista emergente: el objeto recibido y el nombre con que se muestra.
-    /// </summary>
-    public class CustomSelectItemViewModel
-    {
-        #region Constructor
-        public CustomSelectItemViewModel(object item, Action<object> select)
-        {
-            Item = item;
-            Name = GetName(item);
-            SelectCommand = new DelegateCommand(() => select(item));
-        }
-        #endregion
-
-        #region Properties
-        public object Item { get; }
-
-        public string Name { get; }
-
-        public DelegateCommand SelectCommand { get; }
         #endregion
 
         #region Private Methods

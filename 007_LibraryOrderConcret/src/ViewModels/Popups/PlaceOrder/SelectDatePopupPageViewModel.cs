@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
-using LibraryShared.ViewModels;
-using Prism.Commands;
+using LibraryShared.ViewModels.Popups;
 using Prism.Navigation;
 
 namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
@@ -13,11 +12,11 @@ namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
     /// Lista emergente de las fechas de entrega habilitadas; devuelve la elegida a la página
     /// anterior como "SelectedDate".
     /// </summary>
-    public class SelectDatePopupPageViewModel : ViewModelBase
+    public class SelectDatePopupPageViewModel : SelectPopupPageViewModelBase
     {
         #region Fields
 
-        private ICollection<SelectDateItemViewModel> _dates;
+        private ICollection<SelectItemViewModel> _dates;
 
         #endregion
 
@@ -26,7 +25,7 @@ namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
         /// <summary>
         /// Fechas que se pueden elegir.
         /// </summary>
-        public ICollection<SelectDateItemViewModel> Dates
+        public ICollection<SelectItemViewModel> Dates
         {
             get => _dates;
             set
@@ -36,8 +35,6 @@ namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
                 OnPropertyChanged(nameof(Dates));
             }
         }
-
-        public DelegateCommand CloseCommand { get; }
 
         #endregion
 
@@ -49,7 +46,6 @@ namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
         /// </summary>
         public SelectDatePopupPageViewModel(INavigationService navigationService) : base(navigationService)
         {
-            CloseCommand = new DelegateCommand(CloseCommandExecute);
         }
 
         #endregion
@@ -64,61 +60,9 @@ namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
             base.Initialize(parameters);
 
             var dates = parameters.GetValue<IEnumerable<DateTime>>("Dates") ?? Enumerable.Empty<DateTime>();
-            Dates = new ObservableCollection<SelectDateItemViewModel>(dates.Select(date => new SelectDateItemViewModel(date, SelectDate)));
+            Dates = new ObservableCollection<SelectItemViewModel>(dates.Select(date => new SelectItemViewModel(date.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture),
+                () => GoBackWith(new NavigationParameters { { "SelectedDate", date } }))));
         }
-
-        #endregion
-
-        #region Private Methods
-
-        /// <summary>
-        /// Vuelve con la fecha elegida. IsBusy evita que un segundo toque vuelva atrás dos veces.
-        /// </summary>
-        private async void SelectDate(DateTime date)
-        {
-            if (IsBusy) return;
-            IsBusy = true;
-            await NavigationService.GoBackAsync(new NavigationParameters { { "SelectedDate", date } });
-            IsBusy = false;
-        }
-
-        /// <summary>
-        /// Cierra la lista sin elegir fecha.
-        /// </summary>
-        private async void CloseCommandExecute()
-        {
-            if (IsBusy) return;
-            IsBusy = true;
-            await NavigationService.GoBackAsync();
-            IsBusy = false;
-        }
-
-        #endregion
-    }
-
-    /// <summary>
-    /// Fecha de la lista emergente: la fecha, su texto y el comando que la elige.
-    /// </summary>
-    public class SelectDateItemViewModel
-    {
-        #region Constructor
-
-        public SelectDateItemViewModel(DateTime date, Action<DateTime> select)
-        {
-            Date = date;
-            Text = date.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
-            SelectCommand = new DelegateCommand(() => select(date));
-        }
-
-        #endregion
-
-        #region Properties
-
-        public DateTime Date { get; }
-
-        public string Text { get; }
-
-        public DelegateCommand SelectCommand { get; }
 
         #endregion
     }

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
-using LibraryShared.ViewModels;
-using Prism.Commands;
+using LibraryShared.ViewModels.Popups;
 using Prism.Navigation;
 
 namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
@@ -13,15 +12,15 @@ namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
     /// Lista emergente de la hora de entrega: primero la hora, luego uno de sus minutos
     /// disponibles; devuelve la hora elegida a la página anterior como "SelectedTime" (TimeSpan).
     /// </summary>
-    public class SelectTimePopupPageViewModel : ViewModelBase
+    public class SelectTimePopupPageViewModel : SelectPopupPageViewModelBase
     {
         #region Fields
 
         private Dictionary<int, List<string>> _schedule;
 
-        private ICollection<SelectTimeItemViewModel> _hours;
+        private ICollection<SelectItemViewModel> _hours;
 
-        private ICollection<SelectTimeItemViewModel> _minutes;
+        private ICollection<SelectItemViewModel> _minutes;
 
         #endregion
 
@@ -30,7 +29,7 @@ namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
         /// <summary>
         /// Horas con algún minuto disponible.
         /// </summary>
-        public ICollection<SelectTimeItemViewModel> Hours
+        public ICollection<SelectItemViewModel> Hours
         {
             get => _hours;
             set
@@ -44,7 +43,7 @@ namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
         /// <summary>
         /// Minutos disponibles de la hora elegida, como HH:mm.
         /// </summary>
-        public ICollection<SelectTimeItemViewModel> Minutes
+        public ICollection<SelectItemViewModel> Minutes
         {
             get => _minutes;
             set
@@ -54,8 +53,6 @@ namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
                 OnPropertyChanged(nameof(Minutes));
             }
         }
-
-        public DelegateCommand CloseCommand { get; }
 
         #endregion
 
@@ -67,8 +64,7 @@ namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
         /// </summary>
         public SelectTimePopupPageViewModel(INavigationService navigationService) : base(navigationService)
         {
-            CloseCommand = new DelegateCommand(CloseCommandExecute);
-            Minutes = new ObservableCollection<SelectTimeItemViewModel>();
+            Minutes = new ObservableCollection<SelectItemViewModel>();
         }
 
         #endregion
@@ -90,7 +86,7 @@ namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
                 .Select(text => int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out var hour) ? hour : -1)
                 .Where(hour => hour >= 0 && hour < 24)
                 .ToList();
-            Hours = new ObservableCollection<SelectTimeItemViewModel>(hours.Select(hour => new SelectTimeItemViewModel(hour.ToString("00", CultureInfo.InvariantCulture), () => SelectHour(hour))));
+            Hours = new ObservableCollection<SelectItemViewModel>(hours.Select(hour => new SelectItemViewModel(hour.ToString("00", CultureInfo.InvariantCulture), () => SelectHour(hour))));
 
             if (parameters.TryGetValue("SelectedTime", out TimeSpan selectedTime) && selectedTime != TimeSpan.MinValue && hours.Contains(selectedTime.Hours))
                 SelectHour(selectedTime.Hours);
@@ -115,7 +111,7 @@ namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
                 }
             }
 
-            Minutes = new ObservableCollection<SelectTimeItemViewModel>(times.Select(time => new SelectTimeItemViewModel(time.ToString(@"hh\:mm", CultureInfo.InvariantCulture), () => SelectTime(time))));
+            Minutes = new ObservableCollection<SelectItemViewModel>(times.Select(time => new SelectItemViewModel(time.ToString(@"hh\:mm", CultureInfo.InvariantCulture), () => GoBackWith(new NavigationParameters { { "SelectedTime", time } }))));
         }
 
         /// <summary>
@@ -136,52 +132,6 @@ namespace LibraryOrder.Concret.ViewModels.Popups.PlaceOrder
             time = new TimeSpan(hour, value, 0);
             return true;
         }
-
-        /// <summary>
-        /// Vuelve con la hora elegida. IsBusy evita que un segundo toque vuelva atrás dos veces.
-        /// </summary>
-        private async void SelectTime(TimeSpan time)
-        {
-            if (IsBusy) return;
-            IsBusy = true;
-            await NavigationService.GoBackAsync(new NavigationParameters { { "SelectedTime", time } });
-            IsBusy = false;
-        }
-
-        /// <summary>
-        /// Cierra la lista sin elegir hora.
-        /// </summary>
-        private async void CloseCommandExecute()
-        {
-            if (IsBusy) return;
-            IsBusy = true;
-            await NavigationService.GoBackAsync();
-            IsBusy = false;
-        }
-
-        #endregion
-    }
-
-    /// <summary>
-    /// Hora o minuto de la lista emergente: su texto y el comando que lo elige.
-    /// </summary>
-    public class SelectTimeItemViewModel
-    {
-        #region Constructor
-
-        public SelectTimeItemViewModel(string text, Action select)
-        {
-            Text = text;
-            SelectCommand = new DelegateCommand(select);
-        }
-
-        #endregion
-
-        #region Properties
-
-        public string Text { get; }
-
-        public DelegateCommand SelectCommand { get; }
 
         #endregion
     }
