@@ -11,7 +11,7 @@ namespace LibraryShared.ViewModels.Pages.MyQueries.WalletStatus
     /// Anticipos del proyecto recibido: fecha, documento, valor y saldo de cada uno. Cada módulo
     /// consulta la lista.
     /// </summary>
-    public abstract class WalletAdvancePageViewModelBase : ViewModelBase
+    public abstract class WalletAdvancePageViewModelBase : WalletPageViewModelBase
     {
         #region Fields
 
@@ -19,35 +19,11 @@ namespace LibraryShared.ViewModels.Pages.MyQueries.WalletStatus
 
         private const string NoAdvancesMessage = "No hay anticipos para este proyecto.";
 
-        private object _accountSelected;
-
         private List<WalletAdvanceViewModel> _advances;
-
-        private string _message;
 
         #endregion
 
         #region Properties
-
-        /// <summary>
-        /// Proyecto consultado.
-        /// </summary>
-        public object AccountSelected
-        {
-            get => _accountSelected;
-            set
-            {
-                if (Equals(_accountSelected, value)) return;
-                _accountSelected = value;
-                OnPropertyChanged();
-                OnPropertyChanged(nameof(ProjectName));
-            }
-        }
-
-        /// <summary>
-        /// Nombre del proyecto consultado.
-        /// </summary>
-        public string ProjectName => _accountSelected?.ToString();
 
         /// <summary>
         /// Anticipos consultados.
@@ -59,20 +35,6 @@ namespace LibraryShared.ViewModels.Pages.MyQueries.WalletStatus
             {
                 if (Equals(_advances, value)) return;
                 _advances = value;
-                OnPropertyChanged();
-            }
-        }
-
-        /// <summary>
-        /// Aviso cuando no hay proyecto o no hay anticipos.
-        /// </summary>
-        public string Message
-        {
-            get => _message;
-            set
-            {
-                if (string.Equals(_message, value, StringComparison.Ordinal)) return;
-                _message = value;
                 OnPropertyChanged();
             }
         }

@@ -10,7 +10,7 @@ namespace LibraryShared.ViewModels.Pages.MyQueries.WalletStatus
     /// Detalle de cartera del proyecto recibido: la cartera por edades, lo pendiente por facturar,
     /// los totales y, salvo para clientes masivos, el cupo. Cada módulo consulta el detalle.
     /// </summary>
-    public abstract class WalletDetailPageViewModelBase : ViewModelBase
+    public abstract class WalletDetailPageViewModelBase : WalletPageViewModelBase
     {
         #region Fields
 
@@ -18,11 +18,7 @@ namespace LibraryShared.ViewModels.Pages.MyQueries.WalletStatus
 
         private const string NoDetailMessage = "No hay información de cartera para este proyecto.";
 
-        private object _accountSelected;
-
         private WalletDetailViewModel _walletDetail;
-
-        private string _message;
 
         #endregion
 
@@ -32,26 +28,6 @@ namespace LibraryShared.ViewModels.Pages.MyQueries.WalletStatus
         /// Los clientes masivos no ven el cupo ni el crédito disponible.
         /// </summary>
         public abstract bool IsMasiveClient { get; }
-
-        /// <summary>
-        /// Proyecto consultado.
-        /// </summary>
-        public object AccountSelected
-        {
-            get => _accountSelected;
-            set
-            {
-                if (Equals(_accountSelected, value)) return;
-                _accountSelected = value;
-                OnPropertyChanged();
-                OnPropertyChanged(nameof(ProjectName));
-            }
-        }
-
-        /// <summary>
-        /// Nombre del proyecto consultado.
-        /// </summary>
-        public string ProjectName => _accountSelected?.ToString();
 
         /// <summary>
         /// Detalle de cartera consultado; null mientras no hay.
@@ -69,20 +45,6 @@ namespace LibraryShared.ViewModels.Pages.MyQueries.WalletStatus
         }
 
         public bool HasWalletDetail => _walletDetail != null;
-
-        /// <summary>
-        /// Aviso cuando no hay proyecto o no hay detalle.
-        /// </summary>
-        public string Message
-        {
-            get => _message;
-            set
-            {
-                if (string.Equals(_message, value, StringComparison.Ordinal)) return;
-                _message = value;
-                OnPropertyChanged();
-            }
-        }
 
         #endregion
 

@@ -12,7 +12,7 @@ namespace LibraryShared.ViewModels.Pages.MyQueries.WalletStatus
     /// Exporta el estado de cuenta del cliente del proyecto recibido en PDF o en Excel: lo descarga,
     /// lo guarda en la carpeta de la aplicación y lo abre. Cada módulo da las direcciones.
     /// </summary>
-    public abstract class WalletExportPageViewModelBase : ViewModelBase
+    public abstract class WalletExportPageViewModelBase : WalletPageViewModelBase
     {
         #region Fields
 
@@ -28,10 +28,6 @@ namespace LibraryShared.ViewModels.Pages.MyQueries.WalletStatus
 
         private readonly IUtilService _utilService;
 
-        private object _accountSelected;
-
-        private string _message;
-
         #endregion
 
         #region Properties
@@ -45,40 +41,6 @@ namespace LibraryShared.ViewModels.Pages.MyQueries.WalletStatus
         /// Dirección del estado de cuenta en Excel.
         /// </summary>
         protected abstract string XLSEndPoint { get; }
-
-        /// <summary>
-        /// Proyecto cuyo cliente se exporta.
-        /// </summary>
-        public object AccountSelected
-        {
-            get => _accountSelected;
-            set
-            {
-                if (Equals(_accountSelected, value)) return;
-                _accountSelected = value;
-                OnPropertyChanged();
-                OnPropertyChanged(nameof(ProjectName));
-            }
-        }
-
-        /// <summary>
-        /// Nombre del proyecto.
-        /// </summary>
-        public string ProjectName => _accountSelected?.ToString();
-
-        /// <summary>
-        /// Resultado de la última descarga o aviso.
-        /// </summary>
-        public string Message
-        {
-            get => _message;
-            set
-            {
-                if (string.Equals(_message, value, StringComparison.Ordinal)) return;
-                _message = value;
-                OnPropertyChanged();
-            }
-        }
 
         public DelegateCommand DownloadPdfCommand { get; }
 
