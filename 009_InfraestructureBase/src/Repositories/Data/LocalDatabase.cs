@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using SQLite;
 using Xamarin.Essentials;
@@ -14,6 +16,7 @@ namespace Infraestructure.Base.Repositories.Data
         private static readonly object _lock = new object();
         private static SQLiteConnection _connection;
         private static string _path;
+        private static readonly HashSet<Type> _tables = new HashSet<Type>();
 
         /// <summary>
         /// Conexión abierta con la tabla de la entidad creada.
@@ -28,8 +31,13 @@ namespace Infraestructure.Base.Repositories.Data
                     _connection?.Close();
                     _connection = new SQLiteConnection(path);
                     _path = path;
+                    _tables.Clear();
                 }
-                _connection.CreateTable<TEntity>();
+                // The table is created once per connection, not on every repository call.
+                if (_tables.Add(typeof(TEntity)))
+                {
+                    _connection.CreateTable<TEntity>();
+                }
                 return _connection;
             }
         }
