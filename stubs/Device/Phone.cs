@@ -9,6 +9,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using Xamarin.Essentials;
+using Prism.Common;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -67,7 +68,7 @@ namespace DeviceStandIn
         public Page TopPage => OnMain(() =>
         {
             Page page = ScreenTracker.TopRoot(_application);
-            for (Page inner = page == null ? null : ScreenTracker.InnerPage(page); inner != null; inner = ScreenTracker.InnerPage(inner))
+            for (Page inner = page == null ? null : PageUtilities.GetInnerPage(page); inner != null; inner = PageUtilities.GetInnerPage(inner))
             {
                 page = inner;
             }

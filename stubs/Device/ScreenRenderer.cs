@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using Prism.Common;
 using Xamarin.Forms;
 
 namespace DeviceStandIn
@@ -71,7 +72,7 @@ namespace DeviceStandIn
         private void RenderPage(Page root)
         {
             var chain = new List<Page>();
-            for (Page page = root; page != null; page = ScreenTracker.InnerPage(page))
+            for (Page page = root; page != null; page = PageUtilities.GetInnerPage(page))
             {
                 chain.Add(page);
             }

@@ -4,6 +4,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using Prism.Common;
 using Xamarin.Forms;
 
 namespace DeviceStandIn
@@ -60,22 +61,6 @@ namespace DeviceStandIn
 
             IReadOnlyList<Page> modals = application.NavigationProxy.ModalStack;
             return modals.Count > 0 ? modals[modals.Count - 1] : application.MainPage;
-        }
-
-        /// <summary>The page shown inside a container page, or null for a plain page.</summary>
-        public static Page InnerPage(Page page)
-        {
-            switch (page)
-            {
-                case NavigationPage navigationPage:
-                    return navigationPage.CurrentPage;
-                case FlyoutPage flyoutPage:
-                    return flyoutPage.Detail;
-                case IPageContainer<Page> container:
-                    return container.CurrentPage;
-                default:
-                    return null;
-            }
         }
 
         public static bool IsPopup(Page page)
@@ -147,7 +132,7 @@ namespace DeviceStandIn
 
         private static void AddChain(List<Page> pages, Page page)
         {
-            for (; page != null; page = InnerPage(page))
+            for (; page != null; page = PageUtilities.GetInnerPage(page))
             {
                 pages.Add(page);
                 if (page is FlyoutPage flyoutPage && flyoutPage.Flyout != null)

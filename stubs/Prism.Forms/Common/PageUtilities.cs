@@ -38,7 +38,7 @@ namespace Prism.Common
         }
 
         /// <summary>The page shown inside a container page, or null for a plain page.</summary>
-        internal static Page GetInnerPage(Page page)
+        public static Page GetInnerPage(Page page)
         {
             switch (page)
             {
