@@ -17,6 +17,7 @@ using Domain.Concreto.Services;
 using Domain.Concreto.Services.BlockOrders;
 using Domain.Concreto.Services.Order;
 using LibraryOrder.Concret.ViewModels.Domain;
+using LibraryShared.Classes.Components.Timer;
 using LibraryShared.Classes.Dependencies;
 using LibraryShared.ViewModels;
 using Prism;
@@ -48,6 +49,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
         private readonly IBlockOrderService _blockOrderService;
         private readonly IFirebaseDependency _firebase;
         private readonly IOrderService _orderService;
+        private readonly ITimerComponent _timerComponent;
         private readonly IUpdateOrderService _updateOrderService;
         private readonly IUserPortalLoginService _userService;
 
@@ -146,6 +148,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
             _blockOrderService = Container.Resolve<IBlockOrderService>();
             _firebase = Container.Resolve<IFirebaseDependency>();
             _orderService = Container.Resolve<IOrderService>();
+            _timerComponent = Container.Resolve<ITimerComponent>();
             _updateOrderService = Container.Resolve<IUpdateOrderService>();
             _userService = Container.Resolve<IUserPortalLoginService>();
             Order = new OrderViewModel(NavigationService) { IsEditing = true };
@@ -322,6 +325,11 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
                 order.CurrentQuantity = _currentQuantity;
                 order.CurrentPO = _consultOrder.PoNumber;
                 order.NewPurchaseOrder = Order.PurchaseOrder;
+
+                // La cuenta regresiva compartida parte de la vigencia de la modificación, como la
+                // de un pedido nuevo, para no conservar la de un pedido anterior.
+                _timerComponent.Stop();
+                _timerComponent.Start(response.TokenExpirationTime);
 
                 var parameters = new NavigationParameters
                 {
