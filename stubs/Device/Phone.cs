@@ -290,8 +290,8 @@ namespace DeviceStandIn
                 return;
             }
 
-            // The app is made for phones in Colombia: it formats money and dates in es-CO, on
-            // the main thread and on every other one.
+            // The app is made for phones in Colombia: it formats money and dates in es-CO. The
+            // threads' default covers the main thread and every other one.
             CultureInfo culture = CultureInfo.GetCultureInfo("es-CO");
             CultureInfo.DefaultThreadCurrentCulture = culture;
             CultureInfo.DefaultThreadCurrentUICulture = culture;
@@ -311,8 +311,6 @@ namespace DeviceStandIn
             _platform = new PlatformServices(_mainThread, RecordOnCurrent);
             _mainThread.Invoke(() =>
             {
-                CultureInfo.CurrentCulture = culture;
-                CultureInfo.CurrentUICulture = culture;
                 Xamarin.Forms.Device.PlatformServices = _platform;
                 Xamarin.Forms.Device.SetIdiom(TargetIdiom.Phone);
                 Xamarin.Forms.Device.Info = new PhoneInfo();
