@@ -81,12 +81,15 @@ namespace PelsaTo
                 // Only the border colour changes on selection; the background keeps whatever the
                 // frame already had.
                 checkedState.Setters.Add(new Setter { Property = Frame.BorderColorProperty, Value = ObtenerRecurso("GrayColor") });
+                // The selection dot shows only on the checked option.
+                checkedState.Setters.Add(new Setter { TargetName = "check", Property = VisualElement.IsVisibleProperty, Value = true });
 
                 var uncheckedState = new VisualState { Name = "Unchecked" };
                 // The background is reset only here, so leaving Checked restores a transparent
                 // frame.
                 uncheckedState.Setters.Add(new Setter { Property = VisualElement.BackgroundColorProperty, Value = Color.Transparent });
                 uncheckedState.Setters.Add(new Setter { Property = Frame.BorderColorProperty, Value = ObtenerRecurso("ContainerColor") });
+                uncheckedState.Setters.Add(new Setter { TargetName = "check", Property = VisualElement.IsVisibleProperty, Value = false });
 
                 var checkedStates = new VisualStateGroup { Name = "CheckedStates" };
                 checkedStates.States.Add(checkedState);

@@ -318,7 +318,7 @@ namespace BackendStandIn
         /// order (Order_Code; Project_Code and Quantity must match when sent); the comments are
         /// kept and the order no longer offers confirmation. Confirming again succeeds.
         /// ORDER_STATUS "2" for an unknown order, another project or quantity, or an order that is
-        /// not scheduled.
+        /// not scheduled; header code 400 with no data when the order number is missing.
         /// </summary>
         private object ConfirmStoredOrder(Call call)
         {
@@ -328,6 +328,10 @@ namespace BackendStandIn
                 return Refused();
             }
             var body = call.Body;
+            if (string.IsNullOrWhiteSpace(Text(Field(body, "Order_Code"))))
+            {
+                return Envelope(null, 400, "La solicitud no trae el número del pedido.");
+            }
             var order = VisibleOrder(user, Text(Field(body, "Order_Code")));
             if (order == null)
             {

@@ -12,7 +12,8 @@ namespace PelsaTo.Tests
         [Fact]
         public void AComplaintIsFiledAfterItsPhoneAndEmailAreCorrectedAndFoundByCodeAndDates()
         {
-            using var session = SessionTests.SignIn();
+            // A complaint in the history with no status yet.
+            using var session = Session.Start(seed => seed["complaints"]["history"][0]["ComplaintStatus"] = null).SignedIn();
             session.Tap("Concreto");
             session.Tap("QUEJAS Y RECLAMOS");
             session.Tap("NUEVO RECLAMO");
@@ -68,6 +69,10 @@ namespace PelsaTo.Tests
             {
                 Assert.Equal("Debe ingresar un teléfono válido", result.Error.Message);
             }
+            else
+            {
+                Assert.Equal(phone, result.Value.GetValue());
+            }
         }
 
         [Theory]
@@ -81,6 +86,10 @@ namespace PelsaTo.Tests
             if (!valid)
             {
                 Assert.Equal("Debe ingresar un email válido", result.Error.Message);
+            }
+            else
+            {
+                Assert.Equal(email, result.Value.GetValue());
             }
         }
     }

@@ -52,10 +52,13 @@ namespace PelsaTo.Tests
         {
             using var session = Session.Start(seed =>
             {
-                var dueSoon = seed["orders"].AsArray().First(o => o["OrderCode"].ToString() == "100097").AsObject();
-                dueSoon.Remove("DayOffset");
-                dueSoon.Remove("StartTime");
-                dueSoon["MinutesFromNow"] = 90;
+                foreach (var (code, minutes) in new[] { ("100097", 90), ("100098", 230) })
+                {
+                    var order = seed["orders"].AsArray().First(o => o["OrderCode"].ToString() == code).AsObject();
+                    order.Remove("DayOffset");
+                    order.Remove("StartTime");
+                    order["MinutesFromNow"] = minutes;
+                }
             }).SignedIn();
             session.Tap("Concreto");
             session.Tap("MODIFICAR UN PEDIDO");
@@ -66,6 +69,11 @@ namespace PelsaTo.Tests
 
             Consult(session, "100097");
             session.Expect("faltan menos de 3 horas");
+            session.Do("answer ok");
+
+            // Three hours and fifty minutes ahead is enough.
+            Consult(session, "100098");
+            session.Expect("NUEVOS DATOS DEL PEDIDO");
         }
     }
 }

@@ -29,15 +29,15 @@ namespace PelsaTo.Tests
         /// Fills step 2 with the sixth order day offered (past the seeded orders) at 07:00 and
         /// continues to step 3.
         /// </summary>
-        internal static void FillDetails(Session session, string quantity = "16", string interval = "30")
+        internal static void FillDetails(Session session, string quantity = "16", string interval = "30", string hour = "07")
         {
             session.Tap("Uso del producto");
             session.Tap("Placas y losas");
             session.Tap("Fecha de entrega");
             session.Do("tap 7");
             session.Tap("Hora de entrega");
-            session.Tap("07");
-            session.Tap("07:00");
+            session.Tap(hour);
+            session.Tap(hour + ":00");
             session.Under("Cantidad (m³)", "type", quantity);
             if (interval != null)
             {
@@ -57,6 +57,7 @@ namespace PelsaTo.Tests
 
             session.Tap("TU OPCIÓN");
             session.Expect("CONFIRMACIÓN DEL PEDIDO");
+            session.Under("Viaje 1", "type", "x");
             session.Under("Viaje 1", "type", "6");
             session.Under("Viaje 3", "type", "3");
             session.Tap("Seleccionar orden de compra");
@@ -84,8 +85,14 @@ namespace PelsaTo.Tests
             session.Expect("Selecciona una fecha.");
             session.Do("answer ok");
 
+            session.Under("Cantidad (m³)", "type", ",");
             FillDetails(session, interval: "20");
             session.Expect("El intervalo es de mínimo 30 minutos");
+            session.Do("answer ok");
+
+            // Three trucks of 7, 7 and 6 m³ every 150 minutes from 17:00 finish within the day.
+            FillDetails(session, "20", "150", "17");
+            session.Expect("PROGRAMACIÓN DEL PEDIDO");
         }
 
         [Fact]

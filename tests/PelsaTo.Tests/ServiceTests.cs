@@ -50,7 +50,7 @@ namespace PelsaTo.Tests
         }
 
         [Fact]
-        public async Task ACancelNeedsACauseAnAcceptedRequestAndACancellableOrder()
+        public async Task ACancelNeedsACauseAnAcceptedRequestAndACancellableOrderAndAConfirmAnAcceptedRequest()
         {
             using var session = SignedIn();
             var orders = Resolve<IOrderService>(session);
@@ -68,6 +68,8 @@ namespace PelsaTo.Tests
             delivered.Header.OrderNumber = null;
             var refused = await Assert.ThrowsAsync<Exception>(() => orders.CancelOrder(null, cause, delivered));
             Assert.Contains("número del pedido", refused.Message);
+            var unconfirmed = await Assert.ThrowsAsync<Exception>(() => orders.ConfirmOrder(null, delivered));
+            Assert.Contains("número del pedido", unconfirmed.Message);
         }
 
         [Fact]

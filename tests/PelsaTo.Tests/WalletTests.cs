@@ -40,10 +40,28 @@ namespace PelsaTo.Tests
         }
 
         [Fact]
+        public void WithoutTheWalletRoleThePermissionPageLeadsBackToTheModule()
+        {
+            using var session = Session.Start(seed => seed["users"][0]["roles"].AsArray().RemoveAt(1)).SignedIn();
+            session.Tap("Concreto");
+            session.Tap("ESTADO DE CARTERA");
+            session.Expect("No tienes permisos para ingresar a Concreto.");
+
+            session.Do("back");
+            session.Expect("HACER UN PEDIDO");
+        }
+
+        [Fact]
         public void TheStatementIsSavedAsPdfAndXls()
         {
             using var session = OpenWallet("Torres del Parque");
             session.Tap("EXPORTAR ESTADO DE CUENTA");
+            // A download that fails on the network lets the next one start.
+            System.Environment.SetEnvironmentVariable("PELSATO_API_URL", "http://127.0.0.1:1/");
+            session.Tap("DESCARGAR PDF");
+            session.Phone.WaitFor("Aceptar");
+            System.Environment.SetEnvironmentVariable("PELSATO_API_URL", session.Backend.Url + "/");
+            session.Do("answer ok");
             session.Tap("DESCARGAR PDF");
             session.Expect("Se descargó el archivo");
             session.Do("answer ok");

@@ -158,14 +158,6 @@ namespace Domain.Concreto.Services
                         " No tienes proyectos asociados en nuestro portal de concreto.");
                 }
 
-                // The update date is recorded before the local replace, so a failure in mapping or
-                // insert still leaves the list marked as fresh.
-                _updateDatesService.InsertOrUpdate(new UpdateDateModel()
-                {
-                    Date = DateTime.UtcNow,
-                    UpdateDate = (int)Common.Base.Enum.UpdateDatesEnum.AccountList,
-                });
-
                 List<AccountEntity> dtos = _mapper.Map<List<AccountEntity>>(account);
 
                 // Delete then insert, so the table holds only the latest response and never a
@@ -173,6 +165,14 @@ namespace Domain.Concreto.Services
                 _accountRepository.DeleteAll();
 
                 _accountRepository.Insert(dtos);
+
+                // The update date is recorded after the local replace, so a failure in mapping or
+                // insert leaves the list due for the next sync.
+                _updateDatesService.InsertOrUpdate(new UpdateDateModel()
+                {
+                    Date = DateTime.UtcNow,
+                    UpdateDate = (int)Common.Base.Enum.UpdateDatesEnum.AccountList,
+                });
             }
             catch (GeneralException e)
             {

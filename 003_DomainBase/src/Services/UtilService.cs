@@ -129,8 +129,14 @@ namespace Domain.Base.Services
             if (!IsDownloading)
             {
                 IsDownloading = true;
-                await _wsUtilRepository.StartDownloadFile(url, Download);
-                IsDownloading = false;
+                try
+                {
+                    await _wsUtilRepository.StartDownloadFile(url, Download);
+                }
+                finally
+                {
+                    IsDownloading = false;
+                }
             }
         }
 
@@ -138,7 +144,7 @@ namespace Domain.Base.Services
         /// Copies the body into memory and hands it to OpenDownloadedFile, which must be set before
         /// a download starts.
         /// </summary>
-        private async void Download(HttpResponseMessage response, CancellationToken cancelToken)
+        private async Task Download(HttpResponseMessage response, CancellationToken cancelToken)
         {
             try
             {

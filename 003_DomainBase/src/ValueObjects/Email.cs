@@ -72,6 +72,7 @@ namespace Domain.Base.ValueObjects
         private Email(string value)
         {
             Value = value;
+            IsValid = true;
         }
 
         /// <summary>

@@ -52,6 +52,7 @@ namespace Domain.Base.ValueObjects
         private Phone(string value)
         {
             Value = value;
+            IsValid = true;
         }
 
         /// <summary>

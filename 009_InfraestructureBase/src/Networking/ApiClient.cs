@@ -64,7 +64,7 @@ namespace Infraestructure.Base.Networking
         /// <summary>
         /// Descarga un archivo y entrega la respuesta a quien lo pidió.
         /// </summary>
-        public async Task DownloadAsync(string url, string token, Action<HttpResponseMessage, CancellationToken> onDownloaded)
+        public async Task DownloadAsync(string url, string token, Func<HttpResponseMessage, CancellationToken, Task> onDownloaded)
         {
             using (var cancel = new CancellationTokenSource())
             using (var response = await _httpClient.SendAsync(Request(HttpMethod.Get, url, null, Bearer(token, true)), cancel.Token))
@@ -74,7 +74,7 @@ namespace Infraestructure.Base.Networking
                     throw new WSErrorException();
                 }
                 await response.Content.LoadIntoBufferAsync();
-                onDownloaded(response, cancel.Token);
+                await onDownloaded(response, cancel.Token);
             }
         }
 

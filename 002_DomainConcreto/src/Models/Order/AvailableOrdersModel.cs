@@ -8,10 +8,7 @@ namespace Domain.Concreto.Models.Order
     public class AvailableOrdersModel
     {
         public List<SameOrderModel> Orders { get; set; }
-        /// <summary>
-        /// Typed with the upper-case model below, not UsageModel.
-        /// </summary>
-        public List<DeleteAvailableOrdersModel> Usages { get; set; }
+        public List<UsageModel> Usages { get; set; }
         public string ProductUnloadTime { get; set; }
         public string ProjectUnloadTime { get; set; }
         public string ServiceUnloadTime { get; set; }

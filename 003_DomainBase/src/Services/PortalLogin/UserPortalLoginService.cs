@@ -153,9 +153,10 @@ namespace Domain.Base.Services.PortalLogin
             _userPreferences.StoreStringValue(GlobalConfig.USER, userEntity.UserId);
 
 
-            // RolesList is appended to in place, so it also holds the multi-NIT roles afterwards.
-            var rolesList = r.RolesList;
-            rolesList.AddRange(r.RolesListMultiNit);
+            // RolesList is appended to in place, so it also holds the multi-NIT roles afterwards;
+            // a list the server sends as null counts as empty.
+            var rolesList = r.RolesList ?? new();
+            rolesList.AddRange(r.RolesListMultiNit ?? new());
 
 
 

@@ -9,10 +9,7 @@ namespace Infraestructure.Concreto.DTO.Order
     public class AvailableOrdersDTO
     {
         public List<SameOrderDTO> Orders { get; set; }
-        /// <summary>
-        /// The Usages list holds DeleteAvailableOrdersDTO, not UsageDTO.
-        /// </summary>
-        public List<DeleteAvailableOrdersDTO> Usages { get; set; }
+        public List<UsageDTO> Usages { get; set; }
         public string ProductUnloadTime { get; set; }
         public string ProjectUnloadTime { get; set; }
         public string ServiceUnloadTime { get; set; }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Base.Infraestructure.Repositories.Data;
@@ -53,9 +54,7 @@ namespace Infraestructure.Concreto.Repositories.WS
         public async Task<List<string>> GetComplaintCategory(string product)
         {
             string TOKEN = _infoTokenRepository.GetTokenCemento();
-            // The product value is put into the query string without URL encoding, so spaces,
-            // ampersands or other reserved characters change the request.
-            var url = $"col/concrete/general//api/Claim/GetAllComplaintCategory?product={product}";
+            var url = $"col/concrete/general//api/Claim/GetAllComplaintCategory?product={Uri.EscapeDataString(product)}";
             using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
             {
                 return await apiClient.GETAsync<List<string>>(url, TOKEN, true);
@@ -65,9 +64,7 @@ namespace Infraestructure.Concreto.Repositories.WS
         public async Task<List<ComplaintSubjectResponseDTO>> GetComplaintSubjects(string product, string category)
         {
             string TOKEN = _infoTokenRepository.GetTokenCemento();
-            // Both product and category go into the query unencoded; an ampersand in either would
-            // split it into extra parameters.
-            var url = $"col/concrete/general//api/Claim/GetAllComplaintSubject?product={product}&category={category}";
+            var url = $"col/concrete/general//api/Claim/GetAllComplaintSubject?product={Uri.EscapeDataString(product)}&category={Uri.EscapeDataString(category)}";
             using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
             {
                 return await apiClient.GETAsync<List<ComplaintSubjectResponseDTO>>(url, TOKEN, true);

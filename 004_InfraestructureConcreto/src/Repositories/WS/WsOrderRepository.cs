@@ -155,8 +155,12 @@ namespace Infraestructure.Concreto.Repositories.WS
             {
                 confirmOrderResponse = await apiClient.POSTAsync<Base.DTO.Response.ResponseDTO<OrderCancelResponseDTO>>("col/concrete/general//api/ConfirmOrder/ConfirmOrder", request, TOKEN, true);
             }
-            // Unlike CancelOrder, the header code is not checked here; Data is returned even when
-            // the service reports an error.
+            // As in CancelOrder, both 0 and 200 count as success; any other header code throws with
+            // the response message.
+            if (confirmOrderResponse.Header.Code != 0 && confirmOrderResponse.Header.Code != 200)
+            {
+                throw new System.Exception(confirmOrderResponse.Message);
+            }
             return confirmOrderResponse.Data;
         }
     }

@@ -28,8 +28,7 @@ namespace LibraryShared.Concret.Views.Partials
         }
 
         /// <summary>
-        /// Only "Text" is handled here. That case returns early, so base.OnPropertyChanged never
-        /// runs for it.
+        /// Only "Text" is handled here; base.OnPropertyChanged then runs for every property.
         /// </summary>
         protected override void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
@@ -39,7 +38,7 @@ namespace LibraryShared.Concret.Views.Partials
                     // Title casing uses en-US without user overrides, so the label looks the same
                     // whatever the device culture.
                     var textInfo= new CultureInfo("en-US", false).TextInfo;
-                    var _text = textInfo.ToTitleCase(Text.ToLower());
+                    var _text = textInfo.ToTitleCase(Text?.ToLower() ?? string.Empty);
                     // The colour test uses the raw text, so only exactly "EN REVISION" turns
                     // orange. Any other text is green.
                     if (Text == "EN REVISION")
@@ -59,7 +58,7 @@ namespace LibraryShared.Concret.Views.Partials
                     }
                     this.text.Text = _text;
 
-                    return;
+                    break;
 
                 default:
                     break;

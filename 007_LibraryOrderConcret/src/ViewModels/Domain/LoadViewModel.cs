@@ -116,10 +116,10 @@ namespace LibraryOrder.Concret.ViewModels.Domain
             {
                 ShowPayExtra = false; return;
             }
-            // LoadSize must use a dot decimal separator under the invariant culture. Non-numeric
-            // text throws FormatException. Loads under 6 show the extra charge, for example "5.5"
-            // gives true and "6" gives false.
-            ShowPayExtra = double.Parse(LoadSize, CultureInfo.InvariantCulture) < 6;
+            // LoadSize is read as the order sends it: invariant culture, decimal point only, so
+            // non-numeric or partial text, or "5,5", shows no extra charge. Loads under 6 show the
+            // extra charge, for example "5.5" gives true and "6" gives false.
+            ShowPayExtra = double.TryParse(LoadSize, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out double loadSize) && loadSize < 6;
         }
         #endregion
     }

@@ -434,9 +434,9 @@ namespace LibraryOrder.Concret.ViewModels.Domain
 
         public void OnStringQuantityChanged()
         {
-            // Empty text counts as zero. Text that is not a number throws here, parsed with the
-            // current culture.
-            Quantity = Convert.ToDouble(string.IsNullOrEmpty(StringQuantity) ? "0" : StringQuantity);
+            // Empty text, or text that is not a number in the current culture, counts as zero.
+            double.TryParse(StringQuantity, out double quantity);
+            Quantity = quantity;
         }
 
         /// <summary>
@@ -754,7 +754,7 @@ namespace LibraryOrder.Concret.ViewModels.Domain
                 day = days.FirstOrDefault();
             }
 
-            foreach (var property in day?.Hours?.GetSchedule().Cast<KeyValuePair<int, List<string>>>().Where(property => property.Value.Count > 0))
+            foreach (var property in day?.Hours?.GetSchedule().Cast<KeyValuePair<int, List<string>>>().Where(property => property.Value.Count > 0) ?? Enumerable.Empty<KeyValuePair<int, List<string>>>())
             {
                 Hours.Add(property.Key.ToString());
                 Schedule.Add(property.Key, property.Value);
@@ -857,7 +857,7 @@ namespace LibraryOrder.Concret.ViewModels.Domain
             return new OrderInformationModel
             {
                 IsInContingency = IsInContingency,
-                Address = Account.JobAddress,
+                Address = Account?.JobAddress,
                 Account = Account,
                 Adjusment = Adjusment,
                 AdjustQuantity = AdjustQuantity,
@@ -868,7 +868,7 @@ namespace LibraryOrder.Concret.ViewModels.Domain
                 Minutes = Minutes,
                 NeedsAdjusment = NeedsAdjusment,
                 NeedsInterval = NeedsInterval,
-                OneTrip = Quantity <= (double)Account.LoadSize,
+                OneTrip = Account != null && Quantity <= (double)Account.LoadSize,
                 Product = Product,
                 ProductUse = ProductUse,
                 Quantity = Quantity,
@@ -984,9 +984,8 @@ namespace LibraryOrder.Concret.ViewModels.Domain
 
             try
             {
-                // This is decimal division, so the truck count can include a fraction before the
-                // remainder step adds one.
-                var numberTruck = Convert.ToDecimal(Quantity) / Account.LoadSize;
+                // Whole trucks, plus one for the remainder below.
+                var numberTruck = Math.Floor(Convert.ToDecimal(Quantity) / Account.LoadSize);
 
                 var module = Convert.ToDecimal(Quantity) % Account.LoadSize;
 

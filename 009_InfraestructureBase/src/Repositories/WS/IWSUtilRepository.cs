@@ -21,6 +21,6 @@ namespace Base.Infraestructure.Repositories.WS
 
         Task<bool> IsHoliday(DateTime date);
 
-        Task StartDownloadFile(string url, Action<HttpResponseMessage, CancellationToken> onDownloaded);
+        Task StartDownloadFile(string url, Func<HttpResponseMessage, CancellationToken, Task> onDownloaded);
     }
 }

@@ -71,7 +71,7 @@ namespace Base.Infraestructure.Repositories.WS
         /// <summary>
         /// Descarga el archivo de la dirección dada y entrega la respuesta al callback.
         /// </summary>
-        public async Task StartDownloadFile(string url, Action<HttpResponseMessage, CancellationToken> onDownloaded)
+        public async Task StartDownloadFile(string url, Func<HttpResponseMessage, CancellationToken, Task> onDownloaded)
         {
             using (ApiClient apiClient = new ApiClient(BaseUrl, NetworkDependency, _userPreferences, TlsClientHandler))
             {

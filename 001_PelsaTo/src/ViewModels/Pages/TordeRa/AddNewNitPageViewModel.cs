@@ -89,7 +89,7 @@ namespace PelsaTo.ViewModels.Pages.TordeRa
             // The handler is attached once per instance in the constructor path; validation
             // messages from the service are shown as alerts.
             _applicationService.OnValidation += ShowInfoMessage;
-             using (LoadingComponent)
+             using (LoadingComponent.Show())
              {
                 try
                 {

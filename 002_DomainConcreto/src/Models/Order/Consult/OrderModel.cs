@@ -38,9 +38,8 @@ namespace Domain.Concreto.Models.Order.Consult
                 return true;
             }
 
-            // Only the Hours component of the difference is compared, and the comparison is
-            // strict. With a limit of 3, a gap of 3h50m gives 3 and fails, and only 4h or more
-            // passes. A past hour gives a negative value and fails.
+            // The whole time left until the delivery is compared: with a limit of 3, a gap of
+            // 3h50m passes and one of 2h59m fails. A past day or hour fails.
             if (!IsTheHoursDiferenceBetweenHeaderAndNowGreaterThanProcessLimit(hoursProcessLimit, deliveryHour, now))
             {
                 return false;
@@ -58,9 +57,7 @@ namespace Domain.Concreto.Models.Order.Consult
 
         private bool IsTheHoursDiferenceBetweenHeaderAndNowGreaterThanProcessLimit(int hoursProcessLimit, TimeSpan deliveryHour, DateTime now)
         {
-            // Header.Date is assumed to be today here. An earlier date also reaches this line and
-            // is judged by the hour alone.
-            return (deliveryHour - now.TimeOfDay).Hours > hoursProcessLimit;
+            return (Header.Date.Date + deliveryHour - now).TotalHours > hoursProcessLimit;
         }
     }
 }

@@ -49,8 +49,8 @@ namespace LibraryShared.Concret.ViewModels.Pages.MyQueries
         {
             base.OnAppearing();
 
-            // _isAvailable is set only in Initialize. While it is false, every appearance pushes
-            // the permission request page again.
+            // _isAvailable is set only in Initialize. While it is false, the permission request
+            // page takes this page's place, so going back from it leaves the queries.
             if (!_isAvailable)
             {
                 NavigationParameters parametersPermissions = new NavigationParameters
@@ -58,7 +58,7 @@ namespace LibraryShared.Concret.ViewModels.Pages.MyQueries
                     { "RequestRole", RolesEnum.CONCRETE },
                     { "AppId", "85777315-719A-4D46-B69F-D36385E39533" },
                 };
-                await NavigationService.NavigateAsync("RequestPermissionPage", parametersPermissions);
+                await NavigationService.NavigateAsync("../RequestPermissionPage", parametersPermissions);
             }
         }
 
@@ -86,8 +86,9 @@ namespace LibraryShared.Concret.ViewModels.Pages.MyQueries
                 List<AccountModel> accounts = await _accountService.GetAccounts();
                 // Prepends a whole-company entry that borrows the first account's client code and
                 // has an empty child code. For example, [A, B] becomes ["TODA LA COMPAÑÍA", A, B].
-                // An empty list makes First throw.
-                accounts.Insert(0, new AccountModel() { WorkName = "TODA LA COMPAÑÍA", ClientCode = accounts.First().ClientCode, ChildCode = string.Empty });
+                // An empty list stays empty.
+                if (accounts.Count > 0)
+                    accounts.Insert(0, new AccountModel() { WorkName = "TODA LA COMPAÑÍA", ClientCode = accounts.First().ClientCode, ChildCode = string.Empty });
                 return accounts.Cast<object>().ToList();
             }
         }

@@ -304,9 +304,10 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
             var response = await DialogsComponent.Confirm("Tienes un pedido en proceso, ¿Deseas retomarlo?", "Si", "No");
             if (!response)
             {
-                // Declining clears the stored order, but the in-memory OrderInformation keeps its
-                // product. The prompt therefore appears again on the next tap.
+                // Declining clears the stored order and the in-memory order's product, so the
+                // prompt does not come back on the next tap.
                 _userPreferences.StoreStringValue(GlobalConfig.ORDER_INFORMATION, string.Empty);
+                OrderInformation.Product = null;
                 return false;
             }
 
