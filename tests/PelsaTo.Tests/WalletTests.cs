@@ -59,7 +59,7 @@ namespace PelsaTo.Tests
             // A download that fails on the network lets the next one start.
             System.Environment.SetEnvironmentVariable("PELSATO_API_URL", "http://127.0.0.1:1/");
             session.Tap("DESCARGAR PDF");
-            session.Phone.WaitFor("Aceptar");
+            session.Expect("Aceptar");
             System.Environment.SetEnvironmentVariable("PELSATO_API_URL", session.Backend.Url + "/");
             session.Do("answer ok");
             session.Tap("DESCARGAR PDF");
