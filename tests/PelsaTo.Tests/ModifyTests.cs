@@ -48,7 +48,7 @@ namespace PelsaTo.Tests
         }
 
         [Fact]
-        public void AnUnknownNumberAndAnOrderDueWithinThreeHoursCannotBeModified()
+        public void OnlyAKnownOrderDueInThreeHoursOrMoreCanBeModified()
         {
             using var session = Session.Start(seed =>
             {

@@ -50,7 +50,7 @@ namespace PelsaTo.Tests
         }
 
         [Fact]
-        public async Task ACancelNeedsACauseAnAcceptedRequestAndACancellableOrderAndAConfirmAnAcceptedRequest()
+        public async Task CancelAndConfirmAreRefusedWithoutACauseAnOrderNumberOrACancellableOrder()
         {
             using var session = SignedIn();
             var orders = Resolve<IOrderService>(session);
