@@ -20,17 +20,17 @@ namespace Common.Shared.Classes.Helpers
 
         public static void RegisterEvent(TypeEvent typeEvent, string eventName)
         {
-            var nameEvent = BuidEventName(typeEvent, eventName);
+            var nameEvent = BuildEventName(typeEvent, eventName);
             BuildRegisterEvent(nameEvent);
         }
 
         public static void RegisterEvent(TypeEvent typeEvent, string eventName, Dictionary<string, string> properties)
         {
-            var nameEvent = BuidEventName(typeEvent, eventName);
+            var nameEvent = BuildEventName(typeEvent, eventName);
             BuildRegisterEvent(nameEvent, properties);
         }
 
-        private static string BuidEventName(TypeEvent typeEvent, string eventName)
+        private static string BuildEventName(TypeEvent typeEvent, string eventName)
         {
             // The enum name doubles as the resource key, so renaming a member breaks the lookup
             // and yields null.
