@@ -50,7 +50,7 @@ namespace DeviceStandIn
             Preferences.Set(key, value);
         }
 
-        public bool GetStoreBoolValue(string key)
+        public bool GetStoredBoolValue(string key)
         {
             return Preferences.Get(key, false);
         }

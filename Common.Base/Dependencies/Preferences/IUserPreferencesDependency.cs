@@ -11,7 +11,7 @@ namespace Common.Base.Dependencies.Preferences
 
         void StoreBoolValue(string key, bool value);
 
-        bool GetStoreBoolValue(string key);
+        bool GetStoredBoolValue(string key);
 
         void StoreIntValue(string key, int value);
     }

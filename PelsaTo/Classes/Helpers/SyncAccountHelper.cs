@@ -32,7 +32,7 @@ namespace PelsaTo.Classes.Helpers
 
             Device.StartTimer(Interval, () =>
             {
-                if (!userPreferences.GetStoreBoolValue(GlobalConfig.Sync_Account_Started))
+                if (!userPreferences.GetStoredBoolValue(GlobalConfig.Sync_Account_Started))
                     return _running = false;
                 VerifyToken(userPortalLogin, userPreferences, tordeRa);
                 return true;
@@ -50,7 +50,7 @@ namespace PelsaTo.Classes.Helpers
             {
                 valid = false;
             }
-            if (!valid && userPreferences.GetStoreBoolValue(GlobalConfig.Sync_Account_Started))
+            if (!valid && userPreferences.GetStoredBoolValue(GlobalConfig.Sync_Account_Started))
             {
                 userPreferences.StoreBoolValue(GlobalConfig.Sync_Account_Started, false);
                 tordeRa.Logout();

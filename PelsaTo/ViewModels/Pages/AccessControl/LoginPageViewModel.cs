@@ -104,7 +104,7 @@ namespace PelsaTo.ViewModels.Pages.AccessControl
 
             // On first launch the help screen is shown instead of the portal, and the portal URL
             // is not set, so the web view stays empty.
-            if (!_userPreferences.GetStoreBoolValue(GlobalConfig.IS_NOT_FIRST_LAUNCH))
+            if (!_userPreferences.GetStoredBoolValue(GlobalConfig.IS_NOT_FIRST_LAUNCH))
             {
                 await NavigationService.NavigateAsync("HelpViewPage", null, true, true);
                 return;

@@ -236,7 +236,7 @@ namespace PelsaTo.ViewModels.Pages.TordeRa
             {
                 // The token must be flagged as verified locally and also pass the server check; a
                 // false result from either, or any exception, logs out.
-                var tokenVerified = _userPreferences.GetStoreBoolValue(GlobalConfig.TokenVerified);
+                var tokenVerified = _userPreferences.GetStoredBoolValue(GlobalConfig.TokenVerified);
                 if (!tokenVerified || !await _userPortalLogin.VerifyTokenUserMobile())
                 {
                     _tordeRa.Logout();
