@@ -1,7 +1,6 @@
 using LibraryShared.ViewModels;
 using Prism.Commands;
 using Prism.Navigation;
-using System;
 
 namespace LibraryShared.Concret.ViewModels.Partials {
     public class NavTitleConcreteViewModel : ViewModelBase {

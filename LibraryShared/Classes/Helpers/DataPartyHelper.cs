@@ -5,7 +5,6 @@ using Domain.Base.Services;
 using Domain.Base.Services.PortalLogin;
 using LibraryShared.Enums;
 using Prism;
-using Prism.Ioc;
 
 namespace LibraryShared.Classes.Helpers
 {

@@ -11,7 +11,6 @@ using LibraryShared.Enums;
 using LibraryShared.ViewModels.Domain.Complaint;
 using LibraryShared.ViewModels.Pages;
 using Prism.Navigation;
-using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;

@@ -6,7 +6,6 @@ using LibraryShared.Classes.Dependencies;
 using LibraryShared.Concret.ViewModels.Pages.MyQueries.WalletStatus;
 using LibraryShared.ViewModels.Pages.WalletStatus;
 using Prism.Navigation;
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;

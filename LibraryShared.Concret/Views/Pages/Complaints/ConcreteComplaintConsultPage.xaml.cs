@@ -1,6 +1,3 @@
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-
 namespace LibraryShared.Concret.Views.Pages.Complaints{
     /// <summary>
     /// Concrete-module page. All behaviour comes from ComplaintConsultPage.

@@ -1,6 +1,3 @@
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-
 namespace LibraryShared.Concret.Views.Pages.Complaints{
     /// <summary>
     /// Concrete-module page. Navigation reaches it by the string "ConcreteNewComplaintPage".

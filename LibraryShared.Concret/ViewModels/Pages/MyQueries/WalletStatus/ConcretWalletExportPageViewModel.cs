@@ -3,7 +3,6 @@ using Domain.Concreto.Models;
 using LibraryShared.Classes.Dependencies;
 using LibraryShared.ViewModels.Pages.MyQueries.WalletStatus;
 using Prism.Navigation;
-using System;
 
 namespace LibraryShared.Concret.ViewModels.Pages.MyQueries.WalletStatus
 {

@@ -3,7 +3,6 @@ using LibraryConsult.Concret.Utils.DataParty;
 using LibraryShared.Classes.Helpers;
 using LibraryShared.Enums;
 using LibraryShared.ViewModels.Pages.MyQueries.WalletStatus;
-using Prism.Mvvm;
 using Prism.Navigation;
 
 namespace LibraryShared.Concret.ViewModels.Pages.MyQueries.WalletStatus

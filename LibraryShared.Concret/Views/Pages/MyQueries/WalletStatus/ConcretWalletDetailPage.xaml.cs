@@ -1,6 +1,3 @@
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-
 namespace LibraryShared.Concret.Views.Pages.MyQueries.WalletStatus
 {
     /// <summary>
