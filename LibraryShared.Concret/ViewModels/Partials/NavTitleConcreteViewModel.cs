@@ -16,7 +16,7 @@ namespace LibraryShared.Concret.ViewModels.Partials {
         /// absolutely, replacing the whole stack with the main, navigation and home pages.
         /// </summary>
         private async void GoHomeCommandExecuteAsync(){
-            INavigationResult result = await NavigationService.NavigateAsync("/TordeRaMainPage/NavigationPage/TordeRaHomePage");
+            await NavigationService.NavigateAsync("/TordeRaMainPage/NavigationPage/TordeRaHomePage");
         }
     }
 }

@@ -83,7 +83,7 @@ namespace LibraryShared.Concret.ViewModels.Pages.Complaints{
         /// </summary>
         private ComplaintsHistoryRequestModel GetFilterModel()
         {
-            ComplaintsHistoryRequestModel request = new ComplaintsHistoryRequestModel()
+            return new ComplaintsHistoryRequestModel()
             {
                 AccountId = ((AccountModel)Address)?.ChildCode,
                 ClientId = ((AccountModel)Address)?.ChildCode,
@@ -91,8 +91,6 @@ namespace LibraryShared.Concret.ViewModels.Pages.Complaints{
                 StartDate = InitialDateFilter?.ToString("yyyy-MM-dd"),
                 EndDate = EndDateFilter?.ToString("yyyy-MM-dd"),
             };
-
-            return request;
         }
 
         /// <summary>

@@ -111,8 +111,7 @@ namespace LibraryShared.Concret.ViewModels.Pages.Complaints
         /// </summary>
         protected override async Task<List<string>> GetCategory()
         {
-            var accounts = await _complaintsService.GetComplaintCategories(Product);
-            return accounts;
+            return await _complaintsService.GetComplaintCategories(Product);
         }
         
         /// <summary>

@@ -26,7 +26,7 @@ namespace LibraryShared.Concret.ViewModels.Pages.MyQueries
         {
             get
             {
-                return "Shared.pin"; ;
+                return "Shared.pin";
             }
         }
 
