@@ -37,7 +37,7 @@ namespace LibraryShared.Concret.Views.Partials
                     // Title casing uses en-US without user overrides, so the label looks the same
                     // whatever the device culture.
                     var textInfo= new CultureInfo("en-US", false).TextInfo;
-                    var _text = textInfo.ToTitleCase(Text?.ToLower() ?? string.Empty);
+                    var displayText = textInfo.ToTitleCase(Text?.ToLower() ?? string.Empty);
                     // The colour test uses the raw text, so only exactly "EN REVISION" turns
                     // orange. Any other text is green.
                     if (Text == "EN REVISION")
@@ -51,11 +51,11 @@ namespace LibraryShared.Concret.Views.Partials
 
                     // Title casing keeps the unaccented spelling, so the accent is put back: "EN
                     // REVISION" becomes "En Revision", then "En Revisión".
-                    if (_text == "En Revision")
+                    if (displayText == "En Revision")
                     {
-                        _text = "En Revisión";
+                        displayText = "En Revisión";
                     }
-                    this.text.Text = _text;
+                    this.text.Text = displayText;
 
                     break;
 

@@ -26,13 +26,13 @@ namespace LibraryShared.Concret.ViewModels.Pages.Complaints{
         private IAccountService _accountService;
         private IComplaintsService _complaintsService;
         private IMapper _mapper;
-        private object _Address;
-        private string _ComplaintId;
+        private object _address;
+        private string _complaintId;
 
 
         public override string ProjectTitle => "Proyecto";
-        public override object Address { get => _Address; set => SetProperty(ref _Address, value); }
-        public override string ComplaintId { get => _ComplaintId; set => SetProperty(ref _ComplaintId, value); }
+        public override object Address { get => _address; set => SetProperty(ref _address, value); }
+        public override string ComplaintId { get => _complaintId; set => SetProperty(ref _complaintId, value); }
 
         public ConcreteComplaintConsultPageViewModel(INavigationService navigationService
             , IMapperDependency mapperDependency
