@@ -93,11 +93,11 @@ namespace LibraryShared.Concret.ViewModels.Pages.MyQueries
         }
 
         /// <summary>
-        /// SelectedAccount must be an AccountModel, or the cast throws.
+        /// The account must be an AccountModel, or the cast throws.
         /// </summary>
-        public override void SetAccountSelected(object SelectedAccount)
+        public override void SetAccountSelected(object account)
         {
-            ((ConcretWalletStatusHomeViewModel)CurrentView.BindingContext).SetAccountSelected((AccountModel)SelectedAccount);
+            ((ConcretWalletStatusHomeViewModel)CurrentView.BindingContext).SetAccountSelected((AccountModel)account);
         }
 
     }

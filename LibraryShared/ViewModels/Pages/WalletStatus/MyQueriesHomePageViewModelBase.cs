@@ -145,7 +145,7 @@ namespace LibraryShared.ViewModels.Pages.WalletStatus
         /// <summary>
         /// Entrega el proyecto elegido a la vista actual.
         /// </summary>
-        public abstract void SetAccountSelected(object SelectedAccount);
+        public abstract void SetAccountSelected(object account);
 
         #endregion
 

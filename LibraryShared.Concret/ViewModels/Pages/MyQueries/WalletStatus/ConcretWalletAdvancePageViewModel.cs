@@ -21,12 +21,12 @@ namespace LibraryShared.Concret.ViewModels.Pages.MyQueries.WalletStatus
 
         public ConcretWalletAdvancePageViewModel(
             INavigationService navigationService,
-            IMapperDependency mapper,
+            IMapperDependency mapperDependency,
             IFinancialService financialService)
             : base(navigationService)
         {
             _financialService = financialService;
-            _mapper = mapper.GetMapper();
+            _mapper = mapperDependency.GetMapper();
         }
 
         protected override void GetAccountSelected(INavigationParameters parameters)

@@ -24,14 +24,14 @@ namespace LibraryShared.Concret.ViewModels.Pages.MyQueries.WalletStatus
 
         public ConcretWalletDetailPageViewModel(
             INavigationService navigationService,
-            IMapperDependency mapper,
+            IMapperDependency mapperDependency,
             IFinancialService financialService,
             IUserPreferencesDependency userPreferences)
             : base(navigationService)
         {
             _financialService = financialService;
             _userPreferences = userPreferences;
-            _mapper = mapper.GetMapper();
+            _mapper = mapperDependency.GetMapper();
         }
 
         public override void ImplementOnNavigatedTo(INavigationParameters parameters)
