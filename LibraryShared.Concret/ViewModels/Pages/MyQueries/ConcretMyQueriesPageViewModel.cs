@@ -66,7 +66,7 @@ namespace LibraryShared.Concret.ViewModels.Pages.MyQueries
 
             // Uses the same application id that OnAppearing sends to RequestPermissionPage, so the
             // two must change together.
-            _isAvailable = _applicationService.IsRoleEnabledBySectionIdAndApplicationId(2, "85777315-719A-4D46-B69F-D36385E39533");
+            _isAvailable = _applicationService.IsRoleEnabledBySectionIdAndApplicationId((int)AppSectionsEnum.MyQueries, "85777315-719A-4D46-B69F-D36385E39533");
 
             base.Initialize(parameters);
             ProjectTitle = "Proyecto";
