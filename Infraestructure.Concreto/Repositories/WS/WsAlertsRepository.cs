@@ -35,9 +35,8 @@ namespace Infraestructure.Concreto.Repositories.WS
             string TOKEN = _infoTokenRepository.GetTokenConcreto();
             using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
             {
-                // The request is cast to object, so the non-generic body overload receives it; the
-                // result is returned as is, with no header check.
-                resultWS = await apiClient.POSTAsync<GeneralAlertsResponseDTO>("col/concrete/alerts//api/Alert/GetAlertsToDisplayApp", (object)request, TOKEN, true);
+                // The result is returned as is, with no header check.
+                resultWS = await apiClient.POSTAsync<GeneralAlertsResponseDTO>("col/concrete/alerts//api/Alert/GetAlertsToDisplayApp", request, TOKEN, true);
             }
             return resultWS;
         }

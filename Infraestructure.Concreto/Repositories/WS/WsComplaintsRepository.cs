@@ -37,7 +37,7 @@ namespace Infraestructure.Concreto.Repositories.WS
             {
                 // POSTAsyncExec is used here instead of POSTAsync; the list comes back directly,
                 // not wrapped in a ResponseDTO.
-                var result = await apiClient.POSTAsyncExec<List<ComplaintHistoryResponseDTO>>("col/concrete/general//api/Claim/GetFiltered", (object)request, TOKEN, true);
+                var result = await apiClient.POSTAsyncExec<List<ComplaintHistoryResponseDTO>>("col/concrete/general//api/Claim/GetFiltered", request, TOKEN, true);
                 return result;
             }
         }
