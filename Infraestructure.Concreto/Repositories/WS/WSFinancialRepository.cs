@@ -31,27 +31,19 @@ namespace Infraestructure.Concreto.Repositories.WS
         public async Task<PurseResponseDTO> ConsultPurseAsync(PurseRequestDTO consultPurseRequestDTO)
         {
             string TOKEN = _infoTokenRepository.GetTokenCemento();
-            // This initial instance is always replaced by the call result, so a null result is
-            // returned as null, not as an empty object.
-            PurseResponseDTO purseResponseDTO = new PurseResponseDTO();
             using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
             {
-                purseResponseDTO = await apiClient.POSTAsyncExec<PurseResponseDTO>("col/concrete/general//api/FinancialInformation/Purse", consultPurseRequestDTO, TOKEN, true);
+                return await apiClient.POSTAsyncExec<PurseResponseDTO>("col/concrete/general//api/FinancialInformation/Purse", consultPurseRequestDTO, TOKEN, true);
             }
-            return purseResponseDTO;
         }
 
         public async Task<List<AdvanceResponseDTO>> ConsultAdvanceAsync(AdvanceRequestDTO consultAdvanceRequestDTO)
         {
             string TOKEN = _infoTokenRepository.GetTokenCemento();
-            // The empty list is overwritten by the service result; callers cannot rely on a
-            // non-null list.
-            List<AdvanceResponseDTO> purseResponseDTO = new List<AdvanceResponseDTO>();
             using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
             {
-                purseResponseDTO = await apiClient.POSTAsyncExec<List<AdvanceResponseDTO>>("col/concrete/general//api/FinancialInformation/Advance", consultAdvanceRequestDTO, TOKEN, true);
+                return await apiClient.POSTAsyncExec<List<AdvanceResponseDTO>>("col/concrete/general//api/FinancialInformation/Advance", consultAdvanceRequestDTO, TOKEN, true);
             }
-            return purseResponseDTO;
         }
     }
 }

@@ -30,15 +30,12 @@ namespace Infraestructure.Concreto.Repositories.WS
 
         public async Task<GeneralAlertsResponseDTO> GetGeneralAlerts(GeneralAlertsRequestDTO request)
         {
-            GeneralAlertsResponseDTO resultWS;
-
             string TOKEN = _infoTokenRepository.GetTokenConcreto();
             using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
             {
                 // The result is returned as is, with no header check.
-                resultWS = await apiClient.POSTAsync<GeneralAlertsResponseDTO>("col/concrete/alerts//api/Alert/GetAlertsToDisplayApp", request, TOKEN, true);
+                return await apiClient.POSTAsync<GeneralAlertsResponseDTO>("col/concrete/alerts//api/Alert/GetAlertsToDisplayApp", request, TOKEN, true);
             }
-            return resultWS;
         }
     }
 }

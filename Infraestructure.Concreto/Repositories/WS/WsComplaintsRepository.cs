@@ -37,8 +37,7 @@ namespace Infraestructure.Concreto.Repositories.WS
             {
                 // POSTAsyncExec is used here instead of POSTAsync; the list comes back directly,
                 // not wrapped in a ResponseDTO.
-                var result = await apiClient.POSTAsyncExec<List<ComplaintHistoryResponseDTO>>("col/concrete/general//api/Claim/GetFiltered", request, TOKEN, true);
-                return result;
+                return await apiClient.POSTAsyncExec<List<ComplaintHistoryResponseDTO>>("col/concrete/general//api/Claim/GetFiltered", request, TOKEN, true);
             }
         }
 
@@ -76,10 +75,7 @@ namespace Infraestructure.Concreto.Repositories.WS
             string TOKEN = _infoTokenRepository.GetTokenCemento();
             using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
             {
-                // Returns as soon as the call completes; the using block disposes the client after
-                // the awaited result is obtained.
-                var result = await apiClient.POSTAsyncExec<ConfirmComplaintResponseDTO>("col/concrete/general//api/Claim/Create", request, TOKEN, true);
-                return result;
+                return await apiClient.POSTAsyncExec<ConfirmComplaintResponseDTO>("col/concrete/general//api/Claim/Create", request, TOKEN, true);
             }
         }
     }

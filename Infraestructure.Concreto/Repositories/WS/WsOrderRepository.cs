@@ -95,36 +95,29 @@ namespace Infraestructure.Concreto.Repositories.WS
         public async Task<OrderDetailGpsResponseDTO> GetOrderDetailGps(OrderDetailGpsRequestDTO request)
         {
             string TOKEN = _infoTokenRepository.GetTokenConcreto();
-            // The preset instance is always replaced by the call result.
-            OrderDetailGpsResponseDTO orderDetailGpsResponse = new OrderDetailGpsResponseDTO();
             using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
             {
-                orderDetailGpsResponse = await apiClient.POSTAsync<OrderDetailGpsResponseDTO>("col/concrete/yourorders/api/GPS/GPS", request, TOKEN, true);
+                return await apiClient.POSTAsync<OrderDetailGpsResponseDTO>("col/concrete/yourorders/api/GPS/GPS", request, TOKEN, true);
             }
-            return orderDetailGpsResponse;
         }
 
         public async Task<List<OrderCancelCausesDTO>> GetOrderCancelCauses()
         {
             string TOKEN = _infoTokenRepository.GetTokenConcreto();
-            List<OrderCancelCausesDTO> orderCancelCausesResponse = new List<OrderCancelCausesDTO>();
             using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
             {
-                orderCancelCausesResponse = await apiClient.GETAsync<List<OrderCancelCausesDTO>>("col/concrete/yourorders//api/CauseCancellation/GetCauses", TOKEN, true);
+                return await apiClient.GETAsync<List<OrderCancelCausesDTO>>("col/concrete/yourorders//api/CauseCancellation/GetCauses", TOKEN, true);
             }
-            return orderCancelCausesResponse;
         }
 
         public async Task<GetPayBombResponseDTO> GetPayBomb(GetPayBombRequestDTO request)
         {
             string TOKEN = _infoTokenRepository.GetTokenConcreto();
-            GetPayBombResponseDTO orderCancelPayBombResponse = new GetPayBombResponseDTO();
             using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
             {
                 // Queries the pumping (bombeo) payment linked to an order before it is cancelled.
-                orderCancelPayBombResponse = await apiClient.POSTAsync<GetPayBombResponseDTO>("col/concrete/general//api/CancelOrder/GetBombeoPayment", request, TOKEN, true);
+                return await apiClient.POSTAsync<GetPayBombResponseDTO>("col/concrete/general//api/CancelOrder/GetBombeoPayment", request, TOKEN, true);
             }
-            return orderCancelPayBombResponse;
         }
 
         public async Task<OrderCancelResponseDTO> CancelOrder(OrderCancelRequestDTO request)

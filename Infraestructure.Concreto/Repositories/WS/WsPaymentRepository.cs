@@ -32,27 +32,23 @@ namespace Infraestructure.Concreto.Repositories.WS
         public async Task<ResponseDTO<List<InvoiceResponseDTO>>> GetInvoices(InvoiceRequestDTO request)
         {
             string TOKEN = _infoTokenRepository.GetTokenCemento();
-            ResponseDTO<List<InvoiceResponseDTO>> listInvoiceResponse = null;
             using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
             {
                 // The whole ResponseDTO is returned, so the caller must check the header and Data
                 // itself.
-                listInvoiceResponse = await apiClient.POSTAsync<ResponseDTO<List<InvoiceResponseDTO>>>("col/concrete/general//api/Bill/GetBills", request, TOKEN, true);
+                return await apiClient.POSTAsync<ResponseDTO<List<InvoiceResponseDTO>>>("col/concrete/general//api/Bill/GetBills", request, TOKEN, true);
             }
-            return listInvoiceResponse;
         }
 
         public async Task<ResponseDTO<string>> GetUrlInvoicePDF(string invoiceID)
         {
             string TOKEN = _infoTokenRepository.GetTokenCemento();
-            ResponseDTO<string> responseUrlPDF = null;
             using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
             {
                 // The invoice number is appended without encoding and sent as the nroFactura query
                 // parameter.
-                responseUrlPDF = await apiClient.GETAsync<ResponseDTO<string>>("col/concrete/general//api/Bill/GetPdfLink?nroFactura=" + invoiceID, TOKEN, true);
+                return await apiClient.GETAsync<ResponseDTO<string>>("col/concrete/general//api/Bill/GetPdfLink?nroFactura=" + invoiceID, TOKEN, true);
             }
-            return responseUrlPDF;
         }
     }
 }
