@@ -123,20 +123,20 @@ namespace Infraestructure.Concreto.Repositories.WS
         public async Task<OrderCancelResponseDTO> CancelOrder(OrderCancelRequestDTO request)
         {
             string TOKEN = _infoTokenRepository.GetTokenConcreto();
-            var orderCancelCausesResponse = new Base.DTO.Response.ResponseDTO<OrderCancelResponseDTO>();
+            var orderCancelResponse = new Base.DTO.Response.ResponseDTO<OrderCancelResponseDTO>();
             using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
             {
-                orderCancelCausesResponse = await apiClient.POSTAsync<Base.DTO.Response.ResponseDTO<OrderCancelResponseDTO>>("col/concrete/general//api/CancelOrder/CancelOrder", request, TOKEN, true);
+                orderCancelResponse = await apiClient.POSTAsync<Base.DTO.Response.ResponseDTO<OrderCancelResponseDTO>>("col/concrete/general//api/CancelOrder/CancelOrder", request, TOKEN, true);
             }
             // Both 0 and 200 count as success; any other header code throws with the response
             // message. Header must be non-null or this throws a NullReferenceException.
-            if (orderCancelCausesResponse.Header.Code != 0 && orderCancelCausesResponse.Header.Code != 200 )
+            if (orderCancelResponse.Header.Code != 0 && orderCancelResponse.Header.Code != 200 )
             {
-                throw new System.Exception(orderCancelCausesResponse.Message);
+                throw new System.Exception(orderCancelResponse.Message);
             }
             else
             {
-                return orderCancelCausesResponse.Data;
+                return orderCancelResponse.Data;
             }
         }
 
