@@ -13,7 +13,7 @@ using Infraestructure.Concreto.DTO.Response;
 namespace Infraestructure.Concreto.Repositories.WS.Product
 {
     /// <summary>
-    /// Product, usage and purchase order queries. TOKEN is an instance field shared by all calls in
+    /// Product, usage and purchase order queries. _token is an instance field shared by all calls in
     /// this repository.
     /// </summary>
     public class WSProductRepository : WsBaseRepository, IWSProductRepository
@@ -21,7 +21,7 @@ namespace Infraestructure.Concreto.Repositories.WS.Product
         IUserPreferencesDependency _userPreferences;
 
         ITokenRepository _tokenRepository;
-        string TOKEN = string.Empty;
+        string _token = string.Empty;
 
         public WSProductRepository(INetworkDependency networkDependency, IMapperDependency mapperDependency, IUserPreferencesDependency userPreferences, ITokenRepository tokenRepository, ITlsClientHandler tlsClientHandler) : base(networkDependency, mapperDependency, tlsClientHandler)
         {
@@ -29,26 +29,26 @@ namespace Infraestructure.Concreto.Repositories.WS.Product
             _tokenRepository = tokenRepository;
             // The token read at construction is always refreshed in each token-based method before
             // use.
-            TOKEN = _tokenRepository.GetTokenConcreto();
+            _token = _tokenRepository.GetTokenConcreto();
         }
 
         public async Task<List<TypeUseResponseDTO>> GetProductCharacteristicsAsync()
         {
-            TOKEN = _tokenRepository.GetTokenConcreto();
+            _token = _tokenRepository.GetTokenConcreto();
             using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
             {
-                return await apiClient.GETAsync<List<TypeUseResponseDTO>>("col/concrete/placeorders/api/Product/Usages", TOKEN, true);
+                return await apiClient.GETAsync<List<TypeUseResponseDTO>>("col/concrete/placeorders/api/Product/Usages", _token, true);
             }
         }
 
         public async Task<List<ProductResponseDTO>> FindProductsOfAccountAsync(string projectId)
         {
-            TOKEN = _tokenRepository.GetTokenConcreto();
+            _token = _tokenRepository.GetTokenConcreto();
             // projectId is concatenated into the query without encoding.
             var url = "col/concrete/placeorders/api/Product/GetProductsByJob?projectId=" + projectId;
             using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
             {
-                return await apiClient.GETAsync<List<ProductResponseDTO>>(url, TOKEN, true);
+                return await apiClient.GETAsync<List<ProductResponseDTO>>(url, _token, true);
             }
         }
 
@@ -56,7 +56,7 @@ namespace Infraestructure.Concreto.Repositories.WS.Product
         {
             using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
             {
-                // Basic-auth call; it does not use the stored TOKEN.
+                // Basic-auth call; it does not use the stored _token.
                 return await apiClient.POSTAsyncAuthBasic<List<ProductsMelviraResponseDTO>>("col/concrete/takein//api/Toma/ObtenerMezclas", request, user, password, true);
 
             }
@@ -64,10 +64,10 @@ namespace Infraestructure.Concreto.Repositories.WS.Product
 
         public async Task<List<PurchaseOrderResponseDTO>> GetPurchaseOrders(PurchaseOrderRequestDTO request)
         {
-            TOKEN = _tokenRepository.GetTokenConcreto();
+            _token = _tokenRepository.GetTokenConcreto();
             using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
             {
-                return await apiClient.POSTAsync<List<PurchaseOrderResponseDTO>>("col/concrete/placeorders//api/PurchaseOrder/GetAllActivePurchaseOrdersByFilters", request, TOKEN, true);
+                return await apiClient.POSTAsync<List<PurchaseOrderResponseDTO>>("col/concrete/placeorders//api/PurchaseOrder/GetAllActivePurchaseOrdersByFilters", request, _token, true);
             }
         }
     }
