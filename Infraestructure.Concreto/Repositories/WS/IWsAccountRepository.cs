@@ -13,6 +13,6 @@ namespace Infraestructure.Concreto.Repositories.WS
     /// </summary>
     public interface IWsAccountRepository
     {
-        Task<IList<AccountDTO>> GetAccountsAsync(string TOKEN, string Nit);
+        Task<IList<AccountDTO>> GetAccountsAsync(string token, string nit);
     }
 }

@@ -26,21 +26,21 @@ namespace Infraestructure.Concreto.Repositories.WS
         }
 
         /// <summary>
-        /// The TOKEN argument is always overwritten with the concrete token below, so whatever the
+        /// The token argument is always overwritten with the concrete token below, so whatever the
         /// caller passes is ignored.
         /// </summary>
-        public async Task<IList<AccountDTO>> GetAccountsAsync(string TOKEN, string Nit)
+        public async Task<IList<AccountDTO>> GetAccountsAsync(string token, string nit)
         {
-            TOKEN = _tokenRepository.GetTokenConcreto();
+            token = _tokenRepository.GetTokenConcreto();
 
-            var requestDto = new AccountsRequestDTO { Nit = Nit };
+            var requestDto = new AccountsRequestDTO { Nit = nit };
 
             ResponseDTO<List<AccountDTO>> responseObj = null;
             // A new ApiClient is created and disposed for each call; the base address is fixed
             // here rather than taken from configuration.
             using (ApiClient apiClient = new ApiClient("https://api.concrete-portal.example/", NetworkDependency, _userPreferences, TlsClientHandler))
             {
-                responseObj = await apiClient.POSTAsync<ResponseDTO<List<AccountDTO>>>("col/concrete/general//api/Job/JobsByClient", requestDto, TOKEN, true);
+                responseObj = await apiClient.POSTAsync<ResponseDTO<List<AccountDTO>>>("col/concrete/general//api/Job/JobsByClient", requestDto, token, true);
             }
             // Only Data is returned, so the response header is dropped; this dereferences
             // responseObj and throws if POSTAsync yields null.
