@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Infraestructure.Concreto.DTO.Financial;
-using Infraestructure.Concreto.Repositories.WS;
 
 namespace Infraestructure.Concreto.Repositories.WS
 {

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Infraestructure.Base.DTO.Request.Alerts;
-using Infraestructure.Base.DTO.Response;
 using Infraestructure.Base.DTO.Response.Alerts;
 
 namespace Infraestructure.Concreto.Repositories.WS

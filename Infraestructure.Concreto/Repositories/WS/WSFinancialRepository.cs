@@ -8,7 +8,6 @@ using Common.Base.Dependencies.Preferences;
 using Infraestructure.Base.Networking;
 using Infraestructure.Base.Repositories.Base.WS;
 using Infraestructure.Concreto.DTO.Financial;
-using Infraestructure.Concreto.Repositories.WS;
 
 namespace Infraestructure.Concreto.Repositories.WS
 {

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Base.Infraestructure.Repositories.Data;
@@ -11,7 +10,6 @@ using Infraestructure.Base.Networking;
 using Infraestructure.Base.Repositories.Base.WS;
 using Infraestructure.Concreto.DTO;
 using Infraestructure.Concreto.DTO.Request;
-using Infraestructure.Concreto.DTO.Response;
 
 namespace Infraestructure.Concreto.Repositories.WS
 {

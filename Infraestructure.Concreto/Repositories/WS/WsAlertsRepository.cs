@@ -5,7 +5,6 @@ using Common.Base.Dependencies.Mapper;
 using Common.Base.Dependencies.Networking;
 using Common.Base.Dependencies.Preferences;
 using Infraestructure.Base.DTO.Request.Alerts;
-using Infraestructure.Base.DTO.Response;
 using Infraestructure.Base.DTO.Response.Alerts;
 using Infraestructure.Base.Networking;
 using Infraestructure.Base.Repositories.Base.WS;
