@@ -33,7 +33,7 @@ namespace PelsaTo
         /// Completa el parametro para el constructor de la clase <see cref="App"/>.
         /// </summary>
         /// <returns></returns>
-        private async Task<string> DesencriptarStorageAsync()       // #2082
+        private async Task<string> DesencriptarStorageAsync()
         {
             string ret = string.Empty;
             // The production flag picks both the storage value and the AppCenter channel, so the
