@@ -17,7 +17,7 @@ namespace PelsaTo
         /// </summary>
         private string StorageProd;
         private string StorageDev;
-        private EnumAppCenter os;
+        private EnumAppCenter _appCenterEnvironment;
         private string GP;
 
         /// <summary>
@@ -41,12 +41,12 @@ namespace PelsaTo
             if (Universal.ProduccionStorage)
             {
                 ret = StorageProd;
-                os = EnumAppCenter.prd;
+                _appCenterEnvironment = EnumAppCenter.prd;
             }
             else
             {
                 ret = StorageDev;
-                os = EnumAppCenter.dev;
+                _appCenterEnvironment = EnumAppCenter.dev;
             }
             GP = "xxx";
             // The short delay only gives the method an await; the result does not depend on it.

@@ -95,10 +95,10 @@ namespace PelsaTo
 
         protected override void RegisterTypes(IContainerRegistry containerRegistry)
         {
-            var prism = containerRegistry.GetContainer();
+            var container = containerRegistry.GetContainer();
             // The interception extension is added before any registration so registered types can
             // use it.
-            prism.AddNewExtension<Unity.Interception.Interception>();
+            container.AddNewExtension<Unity.Interception.Interception>();
 
             //Dependency Injection
             Settings.AutoMapperConfig.AutoMapperConfig.CreateMapper();

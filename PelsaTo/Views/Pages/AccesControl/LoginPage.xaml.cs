@@ -30,15 +30,15 @@ namespace PelsaTo.Views.Pages.AccesControl
         /// Validate and redirect.
         /// </summary>
         /// <param name="view">View.</param>
-        /// <param name="e">E.</param>
-        private void ValidateAndRedirect(WebView view, string e)
+        /// <param name="url">URL.</param>
+        private void ValidateAndRedirect(WebView view, string url)
         {
             // Navigating and Navigated both fire for the same URL, so this flag stops the token
             // being saved twice before ReloadView clears it.
             if (_isLoged)
                 return;
 
-            Uri uri = new Uri(e);
+            Uri uri = new Uri(url);
             // Only a URL carrying a non-empty "request" query value counts as a completed sign-in;
             // every other page is ignored.
             String token = HttpUtility.ParseQueryString(uri.Query).Get("request");

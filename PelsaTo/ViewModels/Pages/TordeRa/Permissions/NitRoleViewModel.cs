@@ -10,7 +10,7 @@ namespace PelsaTo.ViewModels.Pages.TordeRa.Permissions
     {
         #region delegates
 
-        public delegate void ProductDelegate(NitRoleViewModel nit);
+        public delegate void ProductDelegate(NitRoleViewModel role);
         #endregion
 
         #region fields

@@ -96,10 +96,10 @@ namespace PelsaTo.ViewModels.Pages.TordeRa.Permissions
             // ModelViewModelProfile member map, so Nit.Nit and Nit.ApplicationId come from the
             // source contract.
             this.NitList = new ObservableCollection<NitViewModel>(_mapper.Map<List<NitViewModel>>(this.AppSelected.ListCompanyRolesContract));
-            foreach (var application in NitList)
+            foreach (var nitViewModel in NitList)
             {
-                application.RequestPermissions += this.RequestPermissions;
-                foreach (var role in application.Roles)
+                nitViewModel.RequestPermissions += this.RequestPermissions;
+                foreach (var role in nitViewModel.Roles)
                 {
                     // A role that already carries a company name counts as granted, so it is shown
                     // enabled and locked against editing.
@@ -107,19 +107,19 @@ namespace PelsaTo.ViewModels.Pages.TordeRa.Permissions
                     role.Editable = !role.Enable;
                     // Subscribed once per role at initialize; initializing again on the same
                     // instances would stack handlers.
-                    role.ChangePeermission += (NitRoleViewModel nit) =>
+                    role.ChangePeermission += (NitRoleViewModel changedRole) =>
                     {
                         // Selected mirrors the toggle, so only roles switched on here are sent in
                         // the request.
-                        nit.Selected = nit.Enable;
-                        var rolesSelected = _mapper.Map<List<RoleModel>>(application.Roles);
+                        changedRole.Selected = changedRole.Enable;
+                        var rolesSelected = _mapper.Map<List<RoleModel>>(nitViewModel.Roles);
                         // First throws if no original contract has this tax ID; the lookup relies
                         // on tax IDs being unique within the application.
-                        var originalApp = AppSelected.ListCompanyRolesContract.First(x => x.Nit == application.Nit.Nit);
+                        var originalApp = AppSelected.ListCompanyRolesContract.First(x => x.Nit == nitViewModel.Nit.Nit);
                         // The original roles are compared with the edited ones by position, so the
                         // mapped list must keep the source order.
                         bool HaveChange = this.ValidateChange(originalApp.Roles, rolesSelected);//Comparar original con nuevo
-                        application.HaveChanges = HaveChange;
+                        nitViewModel.HaveChanges = HaveChange;
                     };
                 }
             }
