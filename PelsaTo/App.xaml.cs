@@ -123,10 +123,9 @@ namespace PelsaTo
         protected override async void OnAppLinkRequestReceived(Uri uri)
         {
             base.OnAppLinkRequestReceived(uri);
-            var currentService = NavigationService;
             // The navigation service is pointed at the page now on screen, so the relative
             // "WebSitePage" navigation is pushed from there.
-            if (currentService is IPageAware page) page.Page = PageUtilities.GetCurrentPage(MainPage);
+            if (NavigationService is IPageAware page) page.Page = PageUtilities.GetCurrentPage(MainPage);
             // Only links whose scheme, host and path all match are handled; any other app link
             // falls through with no navigation.
             if (uri.Scheme.Equals("mirelor") &&

@@ -141,7 +141,7 @@ namespace PelsaTo.ViewModels.Pages.TordeRa
                         {
                             var userInfo = await _userPortalLogin.GetUserInfoAsync();
                             var listObjReq = new List<RequestNitAccesWithUserNameModel>();
-                            foreach (var (app, roles, objReq) in appsToRequested.Cast<ApplicationNewNitViewModel>().Select(
+                            foreach (var (app, roles, objReq) in appsToRequested.Select(
                                 app => new
                                 {
                                     app,

@@ -118,8 +118,7 @@ namespace PelsaTo.ViewModels.Pages.TordeRa.Permissions
                         var originalApp = AppSelected.ListCompanyRolesContract.First(x => x.Nit == nitViewModel.Nit.Nit);
                         // The original roles are compared with the edited ones by position, so the
                         // mapped list must keep the source order.
-                        bool HaveChange = this.ValidateChange(originalApp.Roles, rolesSelected);//Comparar original con nuevo
-                        nitViewModel.HaveChanges = HaveChange;
+                        nitViewModel.HaveChanges = this.ValidateChange(originalApp.Roles, rolesSelected);//Comparar original con nuevo
                     };
                 }
             }
@@ -170,7 +169,7 @@ namespace PelsaTo.ViewModels.Pages.TordeRa.Permissions
                         await _userPortalLogin.RequestNitAccesWithUserNameAllApps(nitSelected.Nit.Nit, listObjReq);
                         // Cached roles are cleared so the next query reflects the new request.
                         this._userPortalLogin.ClearConsultedRoles();
-                        base.DialogsComponent.Alert($"Guardado Correctamente", "Aceptar");
+                        base.DialogsComponent.Alert("Guardado Correctamente", "Aceptar");
                         // Requested roles are locked and unselected, so a repeated request does
                         // not resend them.
                         foreach (var roleViewModel in nitSelected.Roles.Where(rol => rol.Selected))
