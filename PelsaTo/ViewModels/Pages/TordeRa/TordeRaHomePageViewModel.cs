@@ -282,7 +282,7 @@ namespace PelsaTo.ViewModels.Pages.TordeRa
             var currentDevice = OSEnum.iOS;
             var storeUrl = "https://itunes.apple.com/co/app/app-servicio-al-cliente/idYOUR_APP_STORE_ID?mt=8";
             // iOS is the default; only Android swaps the store link and device type.
-            if (Device.RuntimePlatform == "Android")
+            if (Device.RuntimePlatform == Device.Android)
             {
                 storeUrl = "https://play.google.com/store/apps/details?id=YOUR_PACKAGE_NAME&hl=es_CO";
                 currentDevice = OSEnum.Android;
