@@ -1,12 +1,7 @@
 using Prism.Unity;
-using System;
 using System.Threading.Tasks;
-using FFImageLoading.Svg.Forms;
-using Xamarin.Forms.Xaml;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
-using Prism;
-using Prism.Navigation;
 
 namespace PelsaTo
 {
