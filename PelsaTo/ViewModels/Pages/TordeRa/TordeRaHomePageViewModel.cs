@@ -249,11 +249,11 @@ namespace PelsaTo.ViewModels.Pages.TordeRa
                 return false;
             }
             // Token syncing starts only after verification succeeds.
-            ExecuteTokenValidatorAsync();
+            ExecuteTokenValidator();
             return true;
         }
 
-        public void ExecuteTokenValidatorAsync()
+        public void ExecuteTokenValidator()
         {
             var syncAccountHelper = new SyncAccountHelper();
             _userPreferences.StoreBoolValue(GlobalConfig.Sync_Account_Started, true);
