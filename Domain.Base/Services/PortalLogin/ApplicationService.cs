@@ -99,7 +99,7 @@ namespace Domain.Base.Services.PortalLogin
                 // expire it and the method recurses to reload from the service.
                 if (responseModel.RoleList == null || responseModel.RoleList.Count == 0)
                 {
-                    _updateDatesService.InsertOrUpdate(new UpdateDateModel() { Date = DateTime.MinValue, UpdateDate = 2 });
+                    _updateDatesService.InsertOrUpdate(new UpdateDateModel() { Date = DateTime.MinValue, UpdateDate = (int)UpdateDatesEnum.ApplicationInfoCemento });
                     var model = await GetApplicationCementoInfoAsync();
                     responseModel.RoleList = model.RoleList;
                 }
@@ -117,8 +117,7 @@ namespace Domain.Base.Services.PortalLogin
             responseModel.ApplicationIdentifier = CementApplicationId;
             SaveApplicationInfo(responseModel);
 
-            // UpdateDate 2 is the key written for the cement entry here.
-            _updateDatesService.InsertOrUpdate(new UpdateDateModel() { Date = DateTime.UtcNow, UpdateDate = 2 });
+            _updateDatesService.InsertOrUpdate(new UpdateDateModel() { Date = DateTime.UtcNow, UpdateDate = (int)UpdateDatesEnum.ApplicationInfoCemento });
             return responseModel;
         }
 
@@ -141,7 +140,7 @@ namespace Domain.Base.Services.PortalLogin
                 // Expires the cache with MinValue and reloads once when no roles are stored.
                 if (responseModel.RoleList == null || responseModel.RoleList.Count == 0)
                 {
-                    _updateDatesService.InsertOrUpdate(new UpdateDateModel() { Date = DateTime.MinValue, UpdateDate = 3 });
+                    _updateDatesService.InsertOrUpdate(new UpdateDateModel() { Date = DateTime.MinValue, UpdateDate = (int)UpdateDatesEnum.ApplicationInfoConcreto });
                     var model = await GetApplicationConcretoInfoAsync();
                     responseModel.RoleList = model.RoleList;
                 }
@@ -157,8 +156,7 @@ namespace Domain.Base.Services.PortalLogin
             responseModel.ApplicationIdentifier = ConcretoApplicationId;
             SaveApplicationInfo(responseModel);
 
-            // UpdateDate 3 is the key written for the concrete entry here.
-            _updateDatesService.InsertOrUpdate(new UpdateDateModel() { Date = DateTime.UtcNow, UpdateDate = 3 });
+            _updateDatesService.InsertOrUpdate(new UpdateDateModel() { Date = DateTime.UtcNow, UpdateDate = (int)UpdateDatesEnum.ApplicationInfoConcreto });
             return responseModel;
         }
 

@@ -1,8 +1,7 @@
 namespace Domain.Concreto.Clasess.Constants
 {
     /// <summary>
-    /// Shared user-facing messages. OrderModel keeps its own copy of this text, so the two must be
-    /// edited together.
+    /// Shared user-facing messages.
     /// </summary>
     public static class ConcreteMessages
     {

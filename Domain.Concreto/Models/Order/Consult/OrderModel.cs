@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Domain.Concreto.Clasess.Constants;
 
 namespace Domain.Concreto.Models.Order.Consult
 {
@@ -22,7 +23,7 @@ namespace Domain.Concreto.Models.Order.Consult
         {
             // message starts as the failure text so every false return carries it; it is cleared
             // only on the success path.
-            message = "No es posible realizar el proceso debido a que faltan menos de 3 horas para el despacho del pedido. Deberá comunicarse a la línea 01-8000-000-000 o al 300 000 00 00 desde tu celular para más información.";
+            message = ConcreteMessages.InvalidOrderProcessByTime;
 
             DateTime now = DateTime.Now;
 
