@@ -185,9 +185,7 @@ namespace Domain.Concreto.Services
         {
             _orderRequestMaker.GetPayBombRequestModel(out GetPayBombRequestDTO request, orderModel);
                 
-            var responseOrder = await _wsOrderRepository.GetPayBomb(request);
-
-            return responseOrder;
+            return await _wsOrderRepository.GetPayBomb(request);
         }
     }
 }

@@ -196,7 +196,7 @@ namespace Domain.Base.Services.PortalLogin
             };
 
             // Distinct section ids are stored as a JSON array, for example ["1","3"].
-            var jsonRoleModel = JsonConvert.SerializeObject(sections.Distinct().ToList(), settings).ToString();
+            var jsonRoleModel = JsonConvert.SerializeObject(sections.Distinct().ToList(), settings);
 
             _userPreferences.StoreStringValue(GlobalConfig.ROLES, jsonRoleModel);
 
