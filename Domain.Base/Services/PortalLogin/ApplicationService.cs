@@ -180,16 +180,16 @@ namespace Domain.Base.Services.PortalLogin
         /// Stores the info, its roles and its terms as separate records keyed by the application
         /// identifier.
         /// </summary>
-        private void SaveApplicationInfo(ApplicationInfoModel cementApplication)
+        private void SaveApplicationInfo(ApplicationInfoModel application)
         {
 
             var applicationInfoModel = new ApplicationInfoModel
             {
-                Name = cementApplication.Name,
-                ApplicationIdentifier = cementApplication.ApplicationIdentifier,
-                TermsAndConditions = cementApplication.TermsAndConditions,
-                RoleList = cementApplication.RoleList,
-                URL = cementApplication.URL
+                Name = application.Name,
+                ApplicationIdentifier = application.ApplicationIdentifier,
+                TermsAndConditions = application.TermsAndConditions,
+                RoleList = application.RoleList,
+                URL = application.URL
             };
 
             var applicationInfoEntity = _mapper.Map<ApplicationInfoEntity>(applicationInfoModel);

@@ -31,7 +31,7 @@ namespace Domain.Base.Services.PortalLogin
     /// </summary>
     public class UserPortalLoginService : IUserPortalLoginService
     {
-        private readonly IWSUserRepository _wsUserReposirory;
+        private readonly IWSUserRepository _wsUserRepository;
         private readonly IMapper _mapper;
 
         private readonly IUserPreferencesDependency _userPreferences;
@@ -55,11 +55,11 @@ namespace Domain.Base.Services.PortalLogin
         public delegate void GoToMainForLogOut();
         public event EventHandler GotoMain;
 
-        public UserPortalLoginService(IWSUserRepository wsUserReposirory, IMapperDependency mapperDependency,
+        public UserPortalLoginService(IWSUserRepository wsUserRepository, IMapperDependency mapperDependency,
                                     IUserRepository userRepository, IUserPreferencesDependency userPreferences,
                                     ITokenRepository tokenRepository,IRoleRepository roleRepository, IUserProfileRepository userProfileRepository, IUpdateDatesService updateDatesService)
         {
-            _wsUserReposirory = wsUserReposirory;
+            _wsUserRepository = wsUserRepository;
             _mapper = mapperDependency.GetMapper();
             _userPreferences = userPreferences;
             _tokenRepository = tokenRepository;
@@ -94,7 +94,7 @@ namespace Domain.Base.Services.PortalLogin
             string TOKEN = _tokenRepository.GetTokenLogin();
             if (!string.IsNullOrEmpty(TOKEN))
             {
-                r = await _wsUserReposirory.VerifyTokenUserMobile(TOKEN);
+                r = await _wsUserRepository.VerifyTokenUserMobile(TOKEN);
             }
             return r;
         }
@@ -105,9 +105,9 @@ namespace Domain.Base.Services.PortalLogin
         /// </summary>
         public async Task<UserModel> GetUserInfoAsync()
         {          
-            bool HasOutOfBoundDate = _updateDatesService.ValidateUpdateDate(UpdateDatesEnum.USER_EXISTS);
+            bool isUserCacheValid = _updateDatesService.ValidateUpdateDate(UpdateDatesEnum.USER_EXISTS);
 
-            if (HasOutOfBoundDate)
+            if (isUserCacheValid)
             {
                 UserModel userSaved = _mapper.Map<UserModel>(_userRepository.GetCurrentUser());
 
@@ -124,9 +124,9 @@ namespace Domain.Base.Services.PortalLogin
                 return null;
             }
 
-            var r = await _wsUserReposirory.GetUserInfoAsync(TOKEN);
+            var userInfo = await _wsUserRepository.GetUserInfoAsync(TOKEN);
 
-            UserModel user = _mapper.Map<UserModel>(r);
+            UserModel user = _mapper.Map<UserModel>(userInfo);
             // The current NIT is only set when empty, so a company chosen earlier is kept across
             // refreshes.
             if (string.IsNullOrEmpty(_userPreferences.GetStoredStringValue(GlobalConfig.CURRENT_NIT)))
@@ -155,8 +155,8 @@ namespace Domain.Base.Services.PortalLogin
 
             // RolesList is appended to in place, so it also holds the multi-NIT roles afterwards;
             // a list the server sends as null counts as empty.
-            var rolesList = r.RolesList ?? new();
-            rolesList.AddRange(r.RolesListMultiNit ?? new());
+            var rolesList = userInfo.RolesList ?? new();
+            rolesList.AddRange(userInfo.RolesListMultiNit ?? new());
 
 
 
@@ -281,7 +281,7 @@ namespace Domain.Base.Services.PortalLogin
             {
 
 
-                ResponseDTO<List<CompanyRolesApplicationDTO>> result = await _wsUserReposirory.GetNitsRolesAllApps(token);
+                ResponseDTO<List<CompanyRolesApplicationDTO>> result = await _wsUserRepository.GetNitsRolesAllApps(token);
                 // Only a 200 response with at least one item is accepted. An empty list is treated
                 // as a service error.
                 if (result.Header.Code == 200 && result.Data != null && result.Data.Any())
@@ -339,9 +339,9 @@ namespace Domain.Base.Services.PortalLogin
             _companyRoles = null;
         }
 
-        private void SetMissingNits(CompanyRolesContractApplications application, CompanyRolesContract company, List<ApplicationInfoModel> AllRoles)
+        private void SetMissingNits(CompanyRolesContractApplications application, CompanyRolesContract company, List<ApplicationInfoModel> applications)
         {
-            var app = AllRoles.Where(x => x.RoleList[0].ApplicationId == application.ApplicationId).SingleOrDefault();
+            var app = applications.Where(x => x.RoleList[0].ApplicationId == application.ApplicationId).SingleOrDefault();
             if (app != null)
             {
                 var missingRoles = app.RoleList.FindAll(x =>
@@ -364,7 +364,7 @@ namespace Domain.Base.Services.PortalLogin
 
             string token = _tokenRepository.GetTokenLogin();
 
-            List<ApplicationInfoDTO> result = await _wsUserReposirory.GetApplications(token);
+            List<ApplicationInfoDTO> result = await _wsUserRepository.GetApplications(token);
             if (result != null)
             {
                 _applicationsList = result;
@@ -404,7 +404,7 @@ namespace Domain.Base.Services.PortalLogin
                     });
                 }
             }
-            var result = await _wsUserReposirory.RequestNitAccesWithUserNameAllApps(nitRequested, rolesRequest);
+            var result = await _wsUserRepository.RequestNitAccesWithUserNameAllApps(nitRequested, rolesRequest);
 
             if (result.Header.Code != 200)
                 throw new WSErrorException(result.Header?.Message ?? "En este momento presentamos una intermitencia en el servicio. Intenta nuevamente");
