@@ -33,7 +33,7 @@ namespace Domain.Concreto.Services
 		private IMapper _mapper;
 		private IUserPreferencesDependency _preferences;
         private IOrderConcretoRepository _orderConcretoRepository;
-        private IWSUserRepository _wsUserReposirory;
+        private IWSUserRepository _wsUserRepository;
         private IUpdateDatesService _updateDatesService;
 
 		public AccountService(
@@ -44,7 +44,7 @@ namespace Domain.Concreto.Services
             IOrderConcretoRepository orderConcretoRepository,
             Common.Base.Dependencies.Mapper.IMapperDependency mapperDependency,
             IUserPreferencesDependency preferences,
-            IWSUserRepository wsUserReposirory,
+            IWSUserRepository wsUserRepository,
             IUpdateDatesService updateDatesService)
 		{
 			_wsAccountRepository = wsAccountRepository;
@@ -54,7 +54,7 @@ namespace Domain.Concreto.Services
             _preferences = preferences;
             _tokenRepository = tokenRepository;
             _orderConcretoRepository = orderConcretoRepository;
-            _wsUserReposirory = wsUserReposirory;
+            _wsUserRepository = wsUserRepository;
             _updateDatesService = updateDatesService;
         }
 
@@ -133,9 +133,9 @@ namespace Domain.Concreto.Services
                 if (_updateDatesService.ValidateUpdateDate(Common.Base.Enum.UpdateDatesEnum.AccountList))
                     return;
                 
-                var currentdUser = _userRepo.GetCurrentUser();
+                var currentUser = _userRepo.GetCurrentUser();
 
-                if (currentdUser == null)
+                if (currentUser == null)
                     return;
 
                 // A stored NIT replaces the user's own NIT, so accounts are fetched for the NIT
@@ -143,28 +143,28 @@ namespace Domain.Concreto.Services
                 var nit = _preferences.GetStoredStringValue(GlobalConfig.CURRENT_NIT);
                 if (!string.IsNullOrEmpty(nit))
                 {
-                    currentdUser.Nit = nit;
+                    currentUser.Nit = nit;
                 }
 
                 string token = _tokenRepository.GetTokenConcreto();
 
-                var account = await _wsAccountRepository.GetAccountsAsync(token, currentdUser.Nit);
+                var accounts = await _wsAccountRepository.GetAccountsAsync(token, currentUser.Nit);
                 // An empty list means the customer has no projects and raises a controlled error;
                 // a null list skips this check and goes on to the update and the replace.
-                if (account != null && account.Count == 0)
+                if (accounts != null && accounts.Count == 0)
                 {
                     throw new WsControlledErrorException(
                         " Por favor comúnicate con la línea de atención al cliente.",
                         " No tienes proyectos asociados en nuestro portal de concreto.");
                 }
 
-                List<AccountEntity> dtos = _mapper.Map<List<AccountEntity>>(account);
+                List<AccountEntity> accountEntities = _mapper.Map<List<AccountEntity>>(accounts);
 
                 // Delete then insert, so the table holds only the latest response and never a
                 // merge with older rows.
                 _accountRepository.DeleteAll();
 
-                _accountRepository.Insert(dtos);
+                _accountRepository.Insert(accountEntities);
 
                 // The update date is recorded after the local replace, so a failure in mapping or
                 // insert leaves the list due for the next sync.

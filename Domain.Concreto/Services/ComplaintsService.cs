@@ -27,9 +27,9 @@ namespace Domain.Concreto.Services
             _mapper = mapperDependency.GetMapper();
         }
 
-        public async Task<List<ComplaintHistoryResponseModel>> GetComplaintHistory(ComplaintsHistoryRequestModel complaintMessageRequestModel)
+        public async Task<List<ComplaintHistoryResponseModel>> GetComplaintHistory(ComplaintsHistoryRequestModel historyRequestModel)
         {
-            var request = _mapper.Map<ComplaintsHistoryRequestDTO>(complaintMessageRequestModel);
+            var request = _mapper.Map<ComplaintsHistoryRequestDTO>(historyRequestModel);
 
             var complaintHistory = await _wsComplaintsRepository.GetComplaintHistory(request);
 
@@ -56,9 +56,9 @@ namespace Domain.Concreto.Services
         /// <summary>
         /// The response is only mapped here; any status check is left to the caller.
         /// </summary>
-        public async Task<ConfirmComplaintResponseModel> ConfirmNewComplaint(ConfirmComplaintRequestModel complaintMessageRequestModel)
+        public async Task<ConfirmComplaintResponseModel> ConfirmNewComplaint(ConfirmComplaintRequestModel confirmRequestModel)
         {
-            var request = _mapper.Map<ConfirmComplaintRequestDTO>(complaintMessageRequestModel);
+            var request = _mapper.Map<ConfirmComplaintRequestDTO>(confirmRequestModel);
 
             var responseModel = await _wsComplaintsRepository.ConfirmNewComplaint(request);
 

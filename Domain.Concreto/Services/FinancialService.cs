@@ -45,8 +45,8 @@ namespace Domain.Concreto.Services
         {
             AdvanceRequestDTO consultAdvanceRequestDTO = _mapper.Map<AdvanceRequestDTO>(consultAdvanceRequestModel);
 
-            List<AdvanceResponseDTO> purseResponseDTO = await _wsFinancialRepository.ConsultAdvanceAsync(consultAdvanceRequestDTO);
-            return _mapper.Map<List<AdvanceResponseModel>>(purseResponseDTO);
+            List<AdvanceResponseDTO> advanceResponseDTOs = await _wsFinancialRepository.ConsultAdvanceAsync(consultAdvanceRequestDTO);
+            return _mapper.Map<List<AdvanceResponseModel>>(advanceResponseDTOs);
         }
     }
 }

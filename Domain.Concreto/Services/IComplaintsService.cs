@@ -10,7 +10,7 @@ namespace Domain.Concreto.Services
     /// </summary>
     public interface IComplaintsService
     {
-        Task<List<ComplaintHistoryResponseModel>> GetComplaintHistory(ComplaintsHistoryRequestModel complaintMessageRequestModel);
+        Task<List<ComplaintHistoryResponseModel>> GetComplaintHistory(ComplaintsHistoryRequestModel historyRequestModel);
 
         Task<List<string>> GetProducts();
 
@@ -18,6 +18,6 @@ namespace Domain.Concreto.Services
 
         Task<List<ComplaintSubjectResponseModel>> GetComplaintSubjects(string product, string category);
 
-        Task<ConfirmComplaintResponseModel> ConfirmNewComplaint(ConfirmComplaintRequestModel complaintMessageRequestModel);
+        Task<ConfirmComplaintResponseModel> ConfirmNewComplaint(ConfirmComplaintRequestModel confirmRequestModel);
     }
 }

@@ -31,7 +31,7 @@ namespace Domain.Concreto.Services
 
         private IScoreExperienceRepository _repository;
         private IMapper _mapper;
-        private ScoreRequestModel _scoreExperienceConcretoModel;
+        private ScoreRequestModel _scoreRequest;
         private global::Base.Infraestructure.Repositories.Data.ITokenRepository _infoTokenRepository;
         private IUserRepository _userRepo;
 
@@ -58,7 +58,7 @@ namespace Domain.Concreto.Services
         /// </summary>
         public async Task SendComment(string comment)
         {
-            _scoreExperienceConcretoModel.QualityText = comment;
+            _scoreRequest.QualityText = comment;
             ShowConfirmationWindow?.Invoke();
 
             if (string.IsNullOrEmpty(comment))
@@ -69,31 +69,31 @@ namespace Domain.Concreto.Services
                 await SendExperienceScore();
                 // After a successful send the model is cleared, so a later SendScore or
                 // SendComment throws until a new model is set.
-                _scoreExperienceConcretoModel = null;
+                _scoreRequest = null;
             }
             catch (Exception e)
             {
                 ShowErrorMessage?.Invoke(e, "Cemento - Medición experiencia => SendComment()", "Evento enviar comentarion",
-                    $"Date: {DateTime.Now.ToString()}\n\t Order: {_scoreExperienceConcretoModel?.ToString()}", $"\n\t Exception: {e.Message}");
+                    $"Date: {DateTime.Now.ToString()}\n\t Order: {_scoreRequest?.ToString()}", $"\n\t Exception: {e.Message}");
             }
         }
 
         public async Task SendScore(int score)
         {
-            _scoreExperienceConcretoModel.Quality = score;
+            _scoreRequest.Quality = score;
             ShowLoader?.Invoke();
 
             try
             {
                 // The score is sent first, and the returned ID is kept on the model so the
                 // follow-up comment attaches to the same response.
-                _scoreExperienceConcretoModel.ResponseId = await SendExperienceScore();
+                _scoreRequest.ResponseId = await SendExperienceScore();
                 ShowCommentWindow?.Invoke(ValidateScoreComment(score));
             }
             catch (Exception e)
             {
                 ShowErrorMessage?.Invoke(e, "Cemento - Medición experiencia => SendScore()", "Evento enviar calificación",
-                    $"Date: {DateTime.Now.ToString()}\n\t Order: {_scoreExperienceConcretoModel?.ToString()}", $"\n\t Exception: {e.Message}");
+                    $"Date: {DateTime.Now.ToString()}\n\t Order: {_scoreRequest?.ToString()}", $"\n\t Exception: {e.Message}");
             }
 
             // Runs after both success and a caught error, so the loader always hides unless the
@@ -114,7 +114,7 @@ namespace Domain.Concreto.Services
         private async Task<string> SendExperienceScore()
         {
             return await _repository.SetPollCcxperience(
-                _scoreExperienceConcretoModel,
+                _scoreRequest,
                 @"https://api.portal.example/",
                 "col/concrete/general//api/QualtricsMakeOrder/QualtricsExperience",
                 _token);
