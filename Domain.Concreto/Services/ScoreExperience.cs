@@ -113,7 +113,7 @@ namespace Domain.Concreto.Services
 
         private async Task<string> SendExperienceScore()
         {
-            return await _repository.SetPollCcxperience(
+            return await _repository.SetPollExperience(
                 _scoreRequest,
                 @"https://api.portal.example/",
                 "col/concrete/general//api/QualtricsMakeOrder/QualtricsExperience",

@@ -8,6 +8,6 @@ namespace Infraestructure.Base.Repositories.WS
     /// </summary>
     public interface IScoreExperienceRepository
     {
-        Task<string> SetPollCcxperience(ScoreRequestModel request, string baseUrl, string endpoint, string token);
+        Task<string> SetPollExperience(ScoreRequestModel request, string baseUrl, string endpoint, string token);
     }
 }

@@ -22,7 +22,7 @@ namespace Infraestructure.Base.Repositories.WS
             _userPreferences = userPreferences;
         }
 
-        public async Task<string> SetPollCcxperience(ScoreRequestModel request, string baseUrl, string endpoint, string token)
+        public async Task<string> SetPollExperience(ScoreRequestModel request, string baseUrl, string endpoint, string token)
         {
             using (ApiClient apiClient = new ApiClient(baseUrl, NetworkDependency, _userPreferences, TlsClientHandler))
             {

@@ -182,7 +182,7 @@ namespace LibraryShared.ViewModels.CustomViews
 
                 using (LoadingComponent.Show())
                 {
-                    request.ResponseId = await _scoreExperienceRepository.SetPollCcxperience(request, BaseUrl, Endpoint, Token);
+                    request.ResponseId = await _scoreExperienceRepository.SetPollExperience(request, BaseUrl, Endpoint, Token);
                 }
 
                 IsSent = true;
