@@ -41,8 +41,8 @@ namespace Domain.Base.ValueObjects
             set => SetProperty(ref _isValid, value);
         }
         private bool _isValid;
-        public static implicit operator string(Phone email)
-            => email.Value;
+        public static implicit operator string(Phone phone)
+            => phone.Value;
         public string Value { get; set; } = "";
         public List<Error> ErrorCollection { get; set; } = new List<Error>();
 

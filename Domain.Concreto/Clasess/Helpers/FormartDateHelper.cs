@@ -22,12 +22,12 @@ namespace Domain.Concreto.Clasess.Helpers
         {
             // Convert.ToDateTime parses with the current culture; the ISO-style date keeps the
             // result independent of the day/month order.
-            DateTime dt1 = Convert.ToDateTime(FormatDate(date) + " "+hour);
-            DateTime dt2 = DateTime.Now;
-            TimeSpan t = dt1 - dt2;
-            var hours = t.TotalHours;
+            DateTime requestedDateTime = Convert.ToDateTime(FormatDate(date) + " "+hour);
+            DateTime now = DateTime.Now;
+            TimeSpan difference = requestedDateTime - now;
+            var hours = difference.TotalHours;
             bool result = true;
-            if (dt1.ToString("yyyy-MM-dd") == dt2.ToString("yyyy-MM-dd") && hours < 0)
+            if (requestedDateTime.ToString("yyyy-MM-dd") == now.ToString("yyyy-MM-dd") && hours < 0)
             {
                 if (hours * -1 >= 2)
                 {
