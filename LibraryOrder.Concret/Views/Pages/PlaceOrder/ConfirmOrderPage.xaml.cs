@@ -13,7 +13,7 @@ namespace LibraryOrder.Concret.Views.Pages.PlaceOrder
             InitializeComponent();
 
             // Each trip of the loads list is drawn with the row template built in code
-            // (ConfirmOrderPage.3.xaml.cs).
+            // (ConfirmOrderPage.TripTemplate.xaml.cs).
             BindableLayout.SetItemTemplate(trips, new DataTemplate(() => new TripTemplate().LoadDataTemplate()));
         }
     }
