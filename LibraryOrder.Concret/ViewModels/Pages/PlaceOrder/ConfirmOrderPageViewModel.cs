@@ -388,7 +388,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
         /// A new command is built on each read. It has no CanExecute, so repeat taps are blocked
         /// only by IsBusy.
         /// </summary>
-        public ICommand CompletOrderCommand => new DelegateCommand(async () => await CompleteOrder());
+        public ICommand CompleteOrderCommand => new DelegateCommand(async () => await CompleteOrder());
 
         public ICommand PurchaseListCommand => new DelegateCommand(OpenPurchaseListEvent);
 
