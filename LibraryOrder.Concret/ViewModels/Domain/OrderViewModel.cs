@@ -76,7 +76,7 @@ namespace LibraryOrder.Concret.ViewModels.Domain
         private bool _multiLine;
         private string _line;
         private string _orderNumber;
-        private PourMethodModel _pourMehotd;
+        private PourMethodModel _pourMethodSelected;
         private ProductResponseModel _product;
         private TypeUseResponseModel _productUse;
         private string _purchaseOrder;
@@ -100,7 +100,7 @@ namespace LibraryOrder.Concret.ViewModels.Domain
             _updateOrderService = Container.Resolve<IUpdateOrderService>();
             _userLoginService = Container.Resolve<IUserPortalLoginService>();
             _orderService = Container.Resolve<IOrderService>();
-            PourMehotdSelected = new PourMethodModel { Description = "Seleccionar" };
+            PourMethodSelected = new PourMethodModel { Description = "Seleccionar" };
         }
 
         public IList<string> Hours { get; set; }
@@ -272,15 +272,15 @@ namespace LibraryOrder.Concret.ViewModels.Domain
             }
         }
 
-        public PourMethodModel PourMehotdSelected
+        public PourMethodModel PourMethodSelected
         {
-            get => _pourMehotd;
+            get => _pourMethodSelected;
             set
             {
-                if (Equals(_pourMehotd, value)) return;
-                _pourMehotd = value;
+                if (Equals(_pourMethodSelected, value)) return;
+                _pourMethodSelected = value;
                 OnPropertyChanged(nameof(UnfocusedQuantityCommand));
-                OnPropertyChanged(nameof(PourMehotdSelected));
+                OnPropertyChanged(nameof(PourMethodSelected));
             }
         }
         
@@ -481,7 +481,7 @@ namespace LibraryOrder.Concret.ViewModels.Domain
 
             // Switching the pump on forces the pump pour method, which First requires to exist in
             // allPours. Switching it off brings back the placeholder with no code.
-            PourMehotdSelected = !Bomb
+            PourMethodSelected = !Bomb
                 ? new PourMethodModel { Description = "Seleccionar" }
                 : allPours.First(pour => pour.PourMethodCode.Trim() == MirelorBombPourID);
 
@@ -538,7 +538,7 @@ namespace LibraryOrder.Concret.ViewModels.Domain
         /// </summary>
         public async void GetValues(INavigationParameters parameters)
         {
-            if (parameters.TryGetValue("SelectedPourMethod", out PourMethodModel pourMethod)) PourMehotdSelected = pourMethod;
+            if (parameters.TryGetValue("SelectedPourMethod", out PourMethodModel pourMethod)) PourMethodSelected = pourMethod;
 
             if (parameters.ContainsKey("SelectedAccount")) Account = parameters.GetValue<AccountModel>("SelectedAccount");
 
@@ -827,7 +827,7 @@ namespace LibraryOrder.Concret.ViewModels.Domain
                 ValidateTimeDispatch();
             }
 
-            if (string.IsNullOrEmpty(PourMehotdSelected.PourMethodCode))
+            if (string.IsNullOrEmpty(PourMethodSelected.PourMethodCode))
                 throw new Exception("Seleccione el método de descargue");
 
             if (Adjusment)
@@ -874,7 +874,7 @@ namespace LibraryOrder.Concret.ViewModels.Domain
                 Quantity = Quantity,
                 Schedule = Schedule,
                 Time = Time,
-                PourMehotd = PourMehotdSelected
+                PourMehotd = PourMethodSelected
             };
         }
 
@@ -939,7 +939,7 @@ namespace LibraryOrder.Concret.ViewModels.Domain
 
             // Codes are compared after trimming on both sides. An unknown code sets the selection
             // to null.
-            PourMehotdSelected = allPours.FirstOrDefault(pour => pour.PourMethodCode.Trim() == pourMethodID.Trim());
+            PourMethodSelected = allPours.FirstOrDefault(pour => pour.PourMethodCode.Trim() == pourMethodID.Trim());
         }
 
         /// <summary>

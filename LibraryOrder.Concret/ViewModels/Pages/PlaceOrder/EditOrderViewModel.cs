@@ -387,7 +387,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
                 ProductName = _consultOrder.ProductDescription,
                 ProjectCode = _consultOrder.ProjectCode,
                 ProjectName = Order.Account.WorkName,
-                SelectedPourMethod = Order.PourMehotdSelected?.PourMethodCode?.Trim(),
+                SelectedPourMethod = Order.PourMethodSelected?.PourMethodCode?.Trim(),
                 ServiceCode = Order.Bomb,
                 StarTime = Order.Time.ToString(@"hh\:mm", CultureInfo.InvariantCulture),
                 StarTimeText = Order.Time.ToString(@"hh\:mm", CultureInfo.InvariantCulture),

@@ -257,7 +257,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
             requiredOrder.DateAndHours = Order.GetRequestSegmentation();
             requiredOrder.UniqueTrip = Order.GetOrderInformation().OneTrip;
             // The code is trimmed of spaces; if it is null, the value stays null.
-            requiredOrder.SelectedPourMethod = Order.PourMehotdSelected.PourMethodCode?.Trim();
+            requiredOrder.SelectedPourMethod = Order.PourMethodSelected.PourMethodCode?.Trim();
 
             return requiredOrder;
         }
