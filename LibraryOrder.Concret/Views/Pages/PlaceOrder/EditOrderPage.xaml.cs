@@ -9,10 +9,10 @@ namespace LibraryOrder.Concret.Views.Pages.PlaceOrder
     public partial class EditOrderPage : ContentPage
     {
         /// <summary>
-        /// Both header grids share this handler despite its name; the sender picks which entry gets
+        /// Both header grids share this handler; the sender picks which entry gets
         /// focus.
         /// </summary>
-        void FocusQuantityEntry(object sender, EventArgs e)
+        void FocusHeaderEntry(object sender, EventArgs e)
         {
             // Throws if the sender is not a Grid.
             Grid grid = (Grid)sender;

@@ -25,7 +25,7 @@ namespace LibraryOrder.Concret.Views.Pages.PlaceOrder
             quantityEntry.Focused += QuantityEntry_Focused;
             quantityEntry.Unfocused += QuantityEntry_Unfocused;
         }
-        private void FocusQuantityEntry(object sender, System.EventArgs e)
+        private void FocusHeaderEntry(object sender, System.EventArgs e)
         {
             // The same handler serves both headers; casting to Grid throws if it is attached to
             // anything else.
