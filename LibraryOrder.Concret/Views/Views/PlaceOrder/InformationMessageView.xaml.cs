@@ -16,7 +16,7 @@ namespace LibraryOrder.Concret.Views.Views.PlaceOrder
 		public static readonly BindableProperty IsBombProperty = BindableProperty.Create(nameof(IsBomb), typeof(bool), typeof(InformationMessageView), false, BindingMode.OneWay);
 		public static readonly BindableProperty MessageProperty = BindableProperty.Create(nameof(Message), typeof(string), typeof(InformationMessageView), string.Empty, BindingMode.OneWay);
 		public static readonly BindableProperty IsWaitingPlantProperty = BindableProperty.Create(nameof(IsWaitingPlant), typeof(bool), typeof(InformationMessageView), false, BindingMode.OneWay);
-		public static readonly BindableProperty IsInContingency = BindableProperty.Create(nameof(IsContingency), typeof(bool), typeof(InformationMessageView), false, BindingMode.OneWay);
+		public static readonly BindableProperty IsContingencyProperty = BindableProperty.Create(nameof(IsContingency), typeof(bool), typeof(InformationMessageView), false, BindingMode.OneWay);
 
 		public bool IsBomb
 		{
@@ -51,11 +51,11 @@ namespace LibraryOrder.Concret.Views.Views.PlaceOrder
 
 		public bool IsContingency
 		{
-			get => (bool)GetValue(IsInContingency);
+			get => (bool)GetValue(IsContingencyProperty);
 			set 
 			{
 				if (IsContingency == value) return;
-				SetValue(IsInContingency, value);
+				SetValue(IsContingencyProperty, value);
 				this.OnPropertyChanged();
 				
 			}
