@@ -24,7 +24,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
     public class CompletedOrderPageViewModel : ViewModelBase
     {
         private readonly IFirebaseDependency _firebase;
-        private readonly IEventAggregator _evenAgregator;
+        private readonly IEventAggregator _eventAggregator;
         private readonly IScoreExperienceRepository _scoreExperienceRepository;
         private readonly Base.Infraestructure.Repositories.Data.ITokenRepository _tokenRepository;
         private readonly IUserRepository _userRepository;
@@ -59,10 +59,10 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
             IFirebaseDependency firebase,
             IUserRepository userRepository,
             Base.Infraestructure.Repositories.Data.ITokenRepository tokenRepository,
-            IEventAggregator evenAgregator) : base(navigationService)
+            IEventAggregator eventAggregator) : base(navigationService)
         {
             _firebase = firebase;
-            _evenAgregator = evenAgregator;
+            _eventAggregator = eventAggregator;
             _scoreExperienceRepository = scoreExperienceRepository;
             _tokenRepository = tokenRepository;
             _userRepository = userRepository;
@@ -154,7 +154,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
 
                 // The event is published before navigating back, so subscribers can reset the
                 // order flow while the stack is being popped.
-                _evenAgregator.GetEvent<LibraryShared.Classes.Events.NewOrderEvent>().Publish();
+                _eventAggregator.GetEvent<LibraryShared.Classes.Events.NewOrderEvent>().Publish();
                 // Goes back using the same arguments as the product popup's return, with no
                 // parameters.
                 await NavigationService.GoBackAsync(null, true, true);
@@ -179,7 +179,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
 
             IsBusy = true;
             // An empty string is sent as the event payload; subscribers decide what it selects.
-            _evenAgregator.GetEvent<LibraryShared.Classes.Events.ViewOrdersEvent>().Publish(string.Empty);
+            _eventAggregator.GetEvent<LibraryShared.Classes.Events.ViewOrdersEvent>().Publish(string.Empty);
             await NavigationService.GoBackAsync(null, true, true);
             IsBusy = false;
         }

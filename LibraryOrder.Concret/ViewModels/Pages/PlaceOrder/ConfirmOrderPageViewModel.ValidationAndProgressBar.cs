@@ -50,7 +50,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
         /// </summary>
         /// <param name="done">Cantidad consumida.</param>
         /// <param name="total">Cantidad inicial de la orden.</param>
-        private void setProgressBar(double done, double total)
+        private void SetProgressBar(double done, double total)
         {
             var progress = total > 0 ? Math.Max(0d, Math.Min(1d, done / total)) : 0d;
 

@@ -42,7 +42,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
     {
         public bool _loadsChanged;
         private readonly IFirebaseDependency _firebase;
-        private readonly IEventAggregator _evenAgregator;
+        private readonly IEventAggregator _eventAggregator;
         private readonly IProductService _productService;
         private readonly IMapper _mapper;
         private readonly ITimerComponent _timerComponent;
@@ -402,21 +402,21 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
             IUpdateOrderService updateOrderService,
             IProductService productService,
             IFirebaseDependency firebase,
-            IEventAggregator evenAgregator)
+            IEventAggregator eventAggregator)
             : base(navigationService)
         {
             _firebase = firebase;
-            _evenAgregator = evenAgregator;
+            _eventAggregator = eventAggregator;
             _productService = productService;
             _mapper = mapperDependency.GetMapper();
             _timerComponent = timerComponent;
             _updateOrderService = updateOrderService;
             _userService = userService;
             _userPreferences = userPreferences;
-            // Removing the handler before adding it leaves exactly one copy of UpateTimer on the
+            // Removing the handler before adding it leaves exactly one copy of UpdateTimer on the
             // event, so each tick updates the countdown once.
-            _timerComponent.Action -= UpateTimer;
-            _timerComponent.Action += UpateTimer;
+            _timerComponent.Action -= UpdateTimer;
+            _timerComponent.Action += UpdateTimer;
         }
 
         public override void Initialize(INavigationParameters parameters)
@@ -578,13 +578,13 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
             // When the option has no code, the value set just before is kept, for example "N/A".
             PurchaseOrder = PurchaseOrderOptionSelected.PurchaseOrderCode ?? PurchaseOrder;
 
-            PurchaseOrderProductModel product = PurchaseOrderOptionSelected.PurchaseOrderProducts?.FirstOrDefault(prchsProd => prchsProd.ProductCode == Order.Product.Code);
+            PurchaseOrderProductModel product = PurchaseOrderOptionSelected.PurchaseOrderProducts?.FirstOrDefault(purchaseProduct => purchaseProduct.ProductCode == Order.Product.Code);
             // The progress is the consumed quantity, initial minus current. Initial 100 and
             // current 30 give 70 of 100. When no product matches, the result is 0 of 1, an empty
             // bar.
             var totalProduct = (product?.InitialQuantity - product?.CurrentQuantity) ?? 0;
 
-            setProgressBar(totalProduct, product?.InitialQuantity ?? 1);
+            SetProgressBar(totalProduct, product?.InitialQuantity ?? 1);
         }
 
         private async Task CompleteOrder()
@@ -818,7 +818,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
             return order;
         }
 
-        private void UpateTimer()
+        private void UpdateTimer()
         {
             // Only minutes and seconds are shown, so any whole hours of remaining time are not
             // displayed.

@@ -15,7 +15,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
     public class EditedOrderPageViewModel : ViewModelBase
     {
         private readonly IFirebaseDependency _firebase;
-        private readonly IEventAggregator _evenAgregator;
+        private readonly IEventAggregator _eventAggregator;
 
         #region -- Public properties --
         private NavTitleSharedViewModel _navTitleContext;
@@ -69,11 +69,11 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
             INavigationService navigationService,
             NavTitleSharedViewModel navContext,
             IFirebaseDependency firebase,
-            IEventAggregator evenAgregator)
+            IEventAggregator eventAggregator)
             : base(navigationService)
         {
             _firebase = firebase;
-            _evenAgregator = evenAgregator;
+            _eventAggregator = eventAggregator;
             NavTitleContext = navContext;
         }
         #endregion
@@ -105,7 +105,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
         {
             // The event is published before navigating back, so pages still on the stack receive
             // it before this one is popped.
-            _evenAgregator.GetEvent<NewOrderEvent>().Publish();
+            _eventAggregator.GetEvent<NewOrderEvent>().Publish();
 
             // This passes no parameters and requests modal, animated back navigation.
             await NavigationService.GoBackAsync(null, true, true);
@@ -114,7 +114,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
         private async Task ViewOrders()
         {
             // The empty string is sent as the event payload.
-            _evenAgregator.GetEvent<ViewOrdersEvent>().Publish("");
+            _eventAggregator.GetEvent<ViewOrdersEvent>().Publish("");
 
             await NavigationService.GoBackAsync(null, true, true);
         }

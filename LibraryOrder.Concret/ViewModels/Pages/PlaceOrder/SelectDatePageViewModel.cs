@@ -135,10 +135,10 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
             _mapper = mapperDependency.GetMapper();
             _timerComponent = timerComponent;
             _userPreferences = userPreferences;
-            // Removing the handler before adding it keeps UpateTimer from being attached twice
+            // Removing the handler before adding it keeps UpdateTimer from being attached twice
             // when the same timer component instance is handed to this view model again.
-            _timerComponent.Action -= UpateTimer;
-            _timerComponent.Action += UpateTimer;
+            _timerComponent.Action -= UpdateTimer;
+            _timerComponent.Action += UpdateTimer;
         }
 
         public override void Initialize(INavigationParameters parameters)
@@ -190,11 +190,11 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
             // This runs on every arrival, including a return from the confirm page. InReview is
             // still true at that point, since Option_Select set it, so the review alert is skipped
             // on return and InReview is only cleared afterwards.
-            await CheckWaitinPlant();
+            await CheckWaitingPlant();
             InReview = false;
             base.OnNavigatedTo(parameters);
         }
-        private async Task CheckWaitinPlant()
+        private async Task CheckWaitingPlant()
         {
             if(!InReview && WebOrder != null)
             {
@@ -366,11 +366,11 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
                 await NavigationService.NavigateAsync("ConfirmOrderPage", parameters);
                 // The analytics event is recorded only after navigation succeeds. If navigation
                 // throws, the catch block shows the error instead.
-                Dictionary<string, string> aditionalInformation = new Dictionary<string, string>
+                Dictionary<string, string> additionalInformation = new Dictionary<string, string>
                 {
                     { "OrderSummary", JsonConvert.SerializeObject(confirmOrder) }
                 };
-                AppCenterAnalyticsHelper.RegisterEvent(TypeEvent.Event, AppCenterLogMessage.AlternativeProgranSelectEvent, aditionalInformation);
+                AppCenterAnalyticsHelper.RegisterEvent(TypeEvent.Event, AppCenterLogMessage.AlternativeProgranSelectEvent, additionalInformation);
             }
             catch (Exception ex)
             {
@@ -385,7 +385,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
         /// Copies the shared timer's remaining time and state into the bound properties. Only the
         /// Minutes and Seconds parts are shown, so any whole hours are dropped.
         /// </summary>
-        private void UpateTimer()
+        private void UpdateTimer()
         {
             Minutes = _timerComponent.RemainTime.Minutes;
             Seconds = _timerComponent.RemainTime.Seconds;
