@@ -659,8 +659,6 @@ namespace LibraryOrder.Concret.ViewModels.Domain
                     // Product uses are fetched once per view model and then reused.
                     _productUses ??= await _productService.GetProductCharacteristicsAsync();
 
-                    _ = _productUses;
-
                     var parameters = new NavigationParameters
                     {
                         { "AccountList", _productUses },
@@ -765,14 +763,10 @@ namespace LibraryOrder.Concret.ViewModels.Domain
         {
             _productUses ??= await _productService.GetProductCharacteristicsAsync();
 
-            _ = _productUses;
-
             // Despite its name, the parameter is matched against Description. When nothing
             // matches, the result is the empty-description placeholder, which counts as "not
             // selected".
-            var useType = _productUses?.Find(x => x.Description == usageCode) ?? new TypeUseResponseModel { Description = string.Empty };
-
-            return useType;
+            return _productUses?.Find(x => x.Description == usageCode) ?? new TypeUseResponseModel { Description = string.Empty };
         }
 
         /// <summary>

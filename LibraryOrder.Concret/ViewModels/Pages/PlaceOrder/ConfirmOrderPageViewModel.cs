@@ -868,7 +868,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
                     parameters.Add("NewOrderCode", response.NewOrderCode);
 
                     GlobalConfig.ANALYTICS_REGISTER_NEXT_EVENT = false;
-                    var responseMain = await NavigationService.NavigateAsync("/ConcretMainPage/NavigationPage/ConcretContainerPage", parameters);
+                    await NavigationService.NavigateAsync("/ConcretMainPage/NavigationPage/ConcretContainerPage", parameters);
                 }
             }
             catch (Exception ex)

@@ -159,7 +159,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
 
                 // Both the order and the delivery options go to the next page under "Order" and
                 // "WebOrder".
-                var responseDatesView = await NavigationService.NavigateAsync("SelectDatePage", parameters);
+                await NavigationService.NavigateAsync("SelectDatePage", parameters);
                 AppCenterAnalyticsHelper.RegisterEvent(TypeEvent.Action, String.Format(AppCenterLogMessage.SelectedContinue, "Programación"));
 
             }
@@ -179,8 +179,6 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
         /// </summary>
         private WebOrderModel CreateContingencyDisponibility()
         {
-            var messages = new List<AlternativasMessageModel>(){ new AlternativasMessageModel(){Code = "200", Description = "OK"} };
-
             return new WebOrderModel()
             {
                 CreditStatus = "0",

@@ -240,7 +240,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
             var parameters = new NavigationParameters();
             parameters.Add("SelectedAccount", OrderInformation.Account);
             parameters.Add("SelectedProduct", OrderInformation.Product);
-            var response = await NavigationService.NavigateAsync("OrderInformationPage", parameters);
+            await NavigationService.NavigateAsync("OrderInformationPage", parameters);
         }
 
         private async Task SelectAccount()
@@ -262,7 +262,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
                     var parametersPermissions = new NavigationParameters();
                     parametersPermissions.Add("RequestRole", RolesEnum.PedidosororgconcretoHabilitado);
                     parametersPermissions.Add("AppId", ApplicationId);
-                    var result = await NavigationService.NavigateAsync("RequestPermissionPage", parametersPermissions);
+                    await NavigationService.NavigateAsync("RequestPermissionPage", parametersPermissions);
                 }
                 else
                 {
@@ -273,7 +273,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
                         var allAccounts = accounts.Where(x => !x.IsExpired).ToList();
                         var parameters = new NavigationParameters();
                         parameters.Add("AccountList", allAccounts);
-                        var result = await NavigationService.NavigateAsync("SelectAccountPopupPage", parameters, true, true);
+                        await NavigationService.NavigateAsync("SelectAccountPopupPage", parameters, true, true);
                     }
                 }
             }
