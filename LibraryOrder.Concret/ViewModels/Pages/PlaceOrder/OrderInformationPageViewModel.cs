@@ -3,6 +3,7 @@ using Domain.Concreto.Models.Order;
 using Domain.Concreto.Services.Order;
 using LibraryOrder.Concret.ViewModels.Domain;
 using LibraryShared.Classes.Dependencies;
+using LibraryShared.Enums;
 using LibraryShared.ViewModels;
 using Prism.Commands;
 using Prism.Navigation;
@@ -206,7 +207,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
                                 Message = "C01",
                                 OrderCode = 0,
                                 Price = 0M,
-                                Type = 4,
+                                Type = (int)OptionEnum.TuOpcion,
                                 Duration = string.Empty,
                                 EndTimeString = string.Empty,
                                 Quantity = Order.Quantity,
