@@ -981,9 +981,9 @@ namespace LibraryOrder.Concret.ViewModels.Domain
                 // Whole trucks, plus one for the remainder below.
                 var numberTruck = Math.Floor(Convert.ToDecimal(Quantity) / Account.LoadSize);
 
-                var module = Convert.ToDecimal(Quantity) % Account.LoadSize;
+                var remainder = Convert.ToDecimal(Quantity) % Account.LoadSize;
 
-                if (module > decimal.Zero)
+                if (remainder > decimal.Zero)
                     numberTruck++;
 
                 var intervalTotal =

@@ -779,7 +779,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
             // All double quotes are stripped from the product name, so 3000 PSI "A" is sent as
             // 3000 PSI A.
             var regex = new Regex(@"""");
-            var result  = regex.Replace(Order.Product.Name, "");
+            var productName = regex.Replace(Order.Product.Name, "");
             
             // Every load size is parsed here with the invariant culture and only a decimal point
             // allowed. "7.5" parses, but "7,5", "-1" or an empty value throw FormatException. All
@@ -796,7 +796,7 @@ namespace LibraryOrder.Concret.ViewModels.Pages.PlaceOrder
                 OrderCode = OrderCode,
                 PONumber = PurchaseOrder ?? "",
                 Price = Price,
-                ProductName = result,
+                ProductName = productName,
                 ProductCode = Order.Product.Code,
                 ProjectAddress = Order.Account.JobAddress,
                 Quantity = (decimal)Order.Quantity,
