@@ -1,5 +1,4 @@
 using LibraryOrder.Concret.ViewModels.Pages.PlaceOrder;
-using LibraryShared.Views.CustomVIews;
 using Xamarin.Forms;
 
 namespace LibraryOrder.Concret.Views.Pages.PlaceOrder

@@ -1,5 +1,4 @@
 using System;
-using System.CodeDom.Compiler;
 using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

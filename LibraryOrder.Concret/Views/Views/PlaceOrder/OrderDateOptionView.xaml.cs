@@ -3,7 +3,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Runtime.CompilerServices;
-using System.CodeDom.Compiler;
 
 namespace LibraryOrder.Concret.Views.Views.PlaceOrder
 {

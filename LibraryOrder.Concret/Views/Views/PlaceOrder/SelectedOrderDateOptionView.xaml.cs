@@ -2,7 +2,6 @@ using LibraryShared.Enums;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Runtime.CompilerServices;
-using System.CodeDom.Compiler;
 
 namespace LibraryOrder.Concret.Views.Views.PlaceOrder
 {

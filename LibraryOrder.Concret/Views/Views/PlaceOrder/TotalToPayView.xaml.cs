@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Runtime.CompilerServices;
-using System.CodeDom.Compiler;
 using System;
 
 namespace LibraryOrder.Concret.Views.Views.PlaceOrder
